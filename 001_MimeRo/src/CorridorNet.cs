@@ -53,6 +53,7 @@ namespace MimeRo
                         if (corridor.Name == m_corridor.Name)
                         {
                             m_corridor = corridor;
+                            m_corridor.Rebuild();
                             break;
                         }
                     }
