@@ -40,7 +40,7 @@ internal partial class Module1
             num = UnlockSafeArray(h);
             if (num >= 0)
             {
-                num = SafeArrayDestroy((IntPtr)(*(long*)h));
+                num = SafeArrayDestroy((tagSAFEARRAY*)(*(long*)h));
                 if (num >= 0)
                 {
                     *(long*)h = 0L;
@@ -176,13 +176,13 @@ internal partial class Module1
 
     internal unsafe static int UnlockSafeArray(ATL.SafeArrayHandle* h)
     {
-        int result = SafeArrayUnlock((IntPtr)(*(long*)h));
+        int result = SafeArrayUnlock((tagSAFEARRAY*)(*(long*)h));
         return result;
     }
 
     internal unsafe static int LockSafeArray(ATL.SafeArrayHandle* h)
     {
-        int result = SafeArrayLock((IntPtr)(*(long*)h));
+        int result = SafeArrayLock((tagSAFEARRAY*)(*(long*)h));
         return result;
     }
 
@@ -239,12 +239,12 @@ internal partial class Module1
 
     internal unsafe static void AssignPointer(std.Allocator* __unnamed000, sbyte** _Ptr, sbyte** h)
     {
-        *(long*)@new(8uL, _Ptr) = *(long*)GetBytePointerArg(h);
+        *(long*)PlacementNew(8uL, _Ptr) = *(long*)GetBytePointerArg(h);
     }
 
     internal unsafe static void* AllocateBytes(ulong _Bytes)
     {
-        void* result = ((_Bytes >= 4096) ? AllocateAlignedBytes(_Bytes) : ((_Bytes != 0) ? AllocateSmallBytes(_Bytes) : null));
+        void* result = ((_Bytes >= 4096) ? AllocateAlignedBytes(_Bytes) : ((_Bytes != 0) ? AllocateMemory(_Bytes) : null));
         return result;
     }
 
@@ -272,17 +272,17 @@ internal partial class Module1
 
     internal unsafe static void ResetCorridorHandle(ATL.CorridorListHandle* h)
     {
-        ReleaseCorridorHandleBody((ATL.NativeSlot082*)h);
+        ReleaseComPointerBase((ATL.NativeSlot082*)h);
     }
 
     internal unsafe static void ResetAlignmentListHandle(ATL.NativeSlot006* h)
     {
-        ReleaseAlignmentHandleList((ATL.NativeSlot081*)h);
+        ReleaseComPointerBase((ATL.NativeSlot081*)h);
     }
 
     internal unsafe static void ResetSiteListHandle(ATL.NativeSlot005* h)
     {
-        ReleaseSiteHandle((ATL.NativeSlot080*)h);
+        ReleaseSiteHandle((ComWrappers.NativeCppRecord019*)h);
     }
 
     internal unsafe static IAeccAlignment** GetAlignmentHandleRef(ATL.NativeSlot058* h)
@@ -351,7 +351,7 @@ internal partial class Module1
     [SpecialName]
     internal unsafe static ATL.CorridorListHandle* AssignCorridorListHandle(ATL.CorridorListHandle* h, ATL.CorridorListHandle* lp)
     {
-        AssignCorridorHandleBody((ATL.NativeSlot082*)h, *(long*)lp);
+        AssignUnknownPointer((ATL.NativeSlot082*)h, *(long*)lp);
         return h;
     }
 
@@ -377,21 +377,6 @@ internal partial class Module1
     {
         *(long*)h = 0L;
         return h;
-    }
-
-    internal unsafe static void* DeleteEngineWrapper(Civil3dNetEngineWrapperPrivate* h, uint A_0)
-    {
-        ReleaseEngineWrapper(h);
-        if ((A_0 & 1) != 0)
-        {
-            delete(h, 8uL);
-        }
-        return h;
-    }
-
-    internal unsafe static void ReleaseEngineWrapper(Civil3dNetEngineWrapperPrivate* h)
-    {
-        FreeEngineHandle((EngineGCHandle*)h);
     }
 
     internal unsafe static Civil3dNetEngineWrapperPrivate* AllocateEngineWrapper(Civil3dNetEngineWrapperPrivate* h)
@@ -443,11 +428,6 @@ internal partial class Module1
     {
     }
 
-    internal unsafe static void ReleaseBstr(_bstr_t* h)
-    {
-        FreeBstr(h);
-    }
-
     internal unsafe static char* GetBstrPointer(_bstr_t* h)
     {
         long num;
@@ -478,22 +458,7 @@ internal partial class Module1
 
     internal unsafe static void* AllocateRawBlock(ulong sz)
     {
-        return @new(sz);
-    }
-
-    internal unsafe static void ReleaseBstrData(_bstr_t.Data_t* h)
-    {
-        FreeBstrData(h);
-    }
-
-    internal unsafe static void* DeleteBstrData(_bstr_t.Data_t* h, uint A_0)
-    {
-        ReleaseBstrData(h);
-        if ((A_0 & 1) != 0)
-        {
-            delete(h, 24uL);
-        }
-        return h;
+        return AllocateMemory(sz);
     }
 
     internal unsafe static void ReleaseAavContainer(std.VectorHolder* h)
@@ -503,67 +468,67 @@ internal partial class Module1
 
     internal unsafe static void ResetAcuHandle(ATL.TinSurfaceHandle* h)
     {
-        ReleaseTinSurfaceHandle((ATL.NativeSlot122*)h);
+        ReleaseTinSurfaceHandle((ComWrappers.TinSurfaceHandle*)h);
     }
 
     internal unsafe static void ResetAcqHandle(ATL.NativeSlot008* h)
     {
-        ReleaseCivilDatabaseHandle((ATL.NativeSlot084*)h);
+        ReleaseComPointerBase((ATL.NativeSlot084*)h);
     }
 
     internal unsafe static void ResetAcoHandle(ATL.NativeSlot003* h)
     {
-        ReleaseAlignmentsSitelessHandle((ATL.NativeSlot078*)h);
+        ReleaseComPointerBase((ATL.NativeSlot078*)h);
     }
 
     internal unsafe static void ResetAcmHandle(ATL.NativeSlot033* h)
     {
-        ReleaseSitesHandle((ATL.NativeSlot111*)h);
+        ReleaseSitesHandle((ComWrappers.NativeCppRecord020*)h);
     }
 
     internal unsafe static void ResetAckHandle(ATL.NativeSlot032* h)
     {
-        ReleaseSiteRefHandle((ATL.NativeSlot110*)h);
+        ReleaseComPointerBase((ATL.NativeSlot110*)h);
     }
 
     internal unsafe static void ResetAciHandle(ATL.NativeSlot002* h)
     {
-        ReleaseAlignmentsHandle((ATL.NativeSlot077*)h);
+        ReleaseAlignmentsHandle((ComWrappers.AlignmentsHandle*)h);
     }
 
     internal unsafe static void ResetAccHandle(ATL.NativeSlot034* h)
     {
-        ReleaseSurfaceHandle((ATL.NativeSlot112*)h);
+        ReleaseSurfaceHandle((ComWrappers.NativeCppRecord021*)h);
     }
 
     internal unsafe static void ResetAcaHandle(ATL.NativeSlot042* h)
     {
-        ReleaseSurfacesHandle((ATL.NativeSlot120*)h);
+        ReleaseSurfacesHandle((ComWrappers.NativeCppRecord029*)h);
     }
 
     internal unsafe static void ResetAbyHandle(ATL.NativeSlot043* h)
     {
-        ReleaseTinCreationHandle((ATL.NativeSlot121*)h);
+        ReleaseTinCreationHandle((ComWrappers.NativeCppRecord030*)h);
     }
 
     internal unsafe static void ResetAbwHandle(ATL.NativeSlot041* h)
     {
-        ReleaseSurfaceStylesHandle((ATL.NativeSlot119*)h);
+        ReleaseSurfaceStylesHandle((ComWrappers.NativeCppRecord028*)h);
     }
 
     internal unsafe static void ResetAbuHandle(ATL.NativeSlot040* h)
     {
-        ReleaseSurfaceStyleHandle((ATL.NativeSlot118*)h);
+        ReleaseSurfaceStyleHandle((ComWrappers.NativeCppRecord027*)h);
     }
 
     internal unsafe static void ResetAbsHandle(ATL.NativeSlot031* h)
     {
-        ReleaseRoadwayDocumentHandle((ATL.NativeSlot109*)h);
+        ReleaseRoadwayDocumentHandle((ComWrappers.NativeCppRecord018*)h);
     }
 
     internal unsafe static void ResetAbqHandle(ATL.NativeSlot007* h)
     {
-        ReleaseCorridorsHandle((ATL.NativeSlot083*)h);
+        ReleaseCorridorsHandle((ComWrappers.CorridorsHandle*)h);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -575,7 +540,7 @@ internal partial class Module1
     internal unsafe static void ReleaseCivilStringHandle(CCivil3dObject* h, char** @string)
     {
         void* ptr = *@string;
-        FreeMemory(ptr);
+        delete(ptr);
         *(long*)@string = 0L;
     }
 
@@ -583,7 +548,7 @@ internal partial class Module1
     {
         if (*(long*)sessionIds != 0L)
         {
-            FreeMemory(*sessionIds);
+            delete(*sessionIds);
         }
         *(long*)sessionIds = 0L;
     }
@@ -603,12 +568,12 @@ internal partial class Module1
 
     internal unsafe static void ReleaseAbjHandle(ATL.AcadDocumentHandle* h)
     {
-        ReleaseDocumentHandle((ATL.NativeSlot055*)h);
+        ReleaseComPointerBase((ATL.NativeSlot055*)h);
     }
 
     internal unsafe static void ReleaseAbkHandle(ATL.AcadDatabaseHandle* h)
     {
-        ReleaseDatabaseHandle((ATL.NativeSlot054*)h);
+        ReleaseDatabaseHandle((ComWrappers.DatabaseHandle*)h);
     }
 
     internal static Assembly ResolveCivil3dAssembly(object sender, ResolveEventArgs args)
@@ -680,7 +645,7 @@ internal partial class Module1
 
     internal unsafe static ATL.AcadDatabaseHandle* InitDatabaseHandle(ATL.AcadDatabaseHandle* h)
     {
-        ResetAbmHandle((ATL.NativeSlot054*)h);
+        ClearComPointer((ATL.NativeSlot054*)h);
         return h;
     }
 
@@ -696,7 +661,7 @@ internal partial class Module1
 
     internal unsafe static ATL.AcadDocumentHandle* InitDocumentHandle(ATL.AcadDocumentHandle* h)
     {
-        ResetAboHandle((ATL.NativeSlot055*)h);
+        ClearComPointer((ATL.NativeSlot055*)h);
         return h;
     }
 
@@ -712,7 +677,7 @@ internal partial class Module1
 
     internal unsafe static ATL.NativeSlot007* InitCorridorsHandle(ATL.NativeSlot007* h)
     {
-        ResetAbqHandle((ATL.NativeSlot083*)h);
+        ResetAbqHandle((ATL.NativeSlot007*)h);
         return h;
     }
 
@@ -750,7 +715,7 @@ internal partial class Module1
 
     internal unsafe static ATL.NativeSlot040* InitSurfaceStyleHandle(ATL.NativeSlot040* h)
     {
-        ClearAbuHandle((ATL.NativeSlot118*)h);
+        ClearComPointer((ATL.NativeSlot118*)h);
         return h;
     }
 
@@ -772,7 +737,7 @@ internal partial class Module1
 
     internal unsafe static ATL.NativeSlot041* InitSurfaceStylesHandle(ATL.NativeSlot041* h)
     {
-        ClearAbwHandle((ATL.NativeSlot119*)h);
+        ClearComPointer((ATL.NativeSlot119*)h);
         return h;
     }
 
@@ -788,7 +753,7 @@ internal partial class Module1
 
     internal unsafe static ATL.NativeSlot043* InitTinCreationHandle(ATL.NativeSlot043* h)
     {
-        ClearAbyHandle((ATL.NativeSlot121*)h);
+        ClearComPointer((ATL.NativeSlot121*)h);
         return h;
     }
 
@@ -810,7 +775,7 @@ internal partial class Module1
 
     internal unsafe static ATL.NativeSlot042* InitSurfacesHandle(ATL.NativeSlot042* h)
     {
-        ClearAcaHandle((ATL.NativeSlot120*)h);
+        ClearComPointer((ATL.NativeSlot120*)h);
         return h;
     }
 
@@ -831,7 +796,7 @@ internal partial class Module1
 
     internal unsafe static ATL.NativeSlot034* InitSurfaceHandle(ATL.NativeSlot034* h)
     {
-        ClearAccHandle((ATL.NativeSlot112*)h);
+        ClearComPointer((ATL.NativeSlot112*)h);
         return h;
     }
 
@@ -989,7 +954,7 @@ internal partial class Module1
 
     internal unsafe static ATL.NativeSlot002* InitAlignmentsHandle(ATL.NativeSlot002* h)
     {
-        ClearAciHandle((ATL.NativeSlot077*)h);
+        ClearComPointer((ATL.NativeSlot077*)h);
         return h;
     }
 
@@ -1005,7 +970,7 @@ internal partial class Module1
 
     internal unsafe static ATL.NativeSlot032* InitSiteHandleRef(ATL.NativeSlot032* h)
     {
-        ClearAckHandle((ATL.NativeSlot110*)h);
+        ClearComPointer((ATL.NativeSlot110*)h);
         return h;
     }
 
@@ -1026,7 +991,7 @@ internal partial class Module1
 
     internal unsafe static ATL.NativeSlot033* InitSitesHandle(ATL.NativeSlot033* h)
     {
-        ClearAcmHandle((ATL.NativeSlot111*)h);
+        ResetSitesRef((ComWrappers.NativeCppRecord098*)h);
         return h;
     }
 
@@ -1042,7 +1007,7 @@ internal partial class Module1
 
     internal unsafe static ATL.NativeSlot003* InitAlignmentsSitelessHandle(ATL.NativeSlot003* h)
     {
-        ClearAcoHandle((ATL.NativeSlot078*)h);
+        ResetSitelessAlignmentsRef((ComWrappers.NativeCppRecord065*)h);
         return h;
     }
 
@@ -1082,7 +1047,7 @@ internal partial class Module1
 
     internal unsafe static void FreeManagedString(msclr.interop.details.ManagedStringHolder* h)
     {
-        FreeMemory(*(void**)h);
+        delete(*(void**)h);
     }
 
     internal unsafe static msclr.interop.details.ManagedStringHolder* AllocManagedString(msclr.interop.details.ManagedStringHolder* h, ulong _size)
@@ -1094,7 +1059,7 @@ internal partial class Module1
 
     internal unsafe static void ReleaseMtHandle(ATL.SafeArrayHolder* h)
     {
-        int num = DestroySafeArray(h);
+        int num = DestroySafeArray((ATL.mq*)h);
     }
 
     internal unsafe static ATL.SafeArrayHolder* InitMtHandle(ATL.SafeArrayHolder* h)

@@ -107,7 +107,7 @@ internal partial class Module1
         int num = mpt(h, psaSrc);
         if (num < 0)
         {
-            kgw(num);
+            ThrowIfFailedHResult(num);
         }
 
         ATL.SafeArrayHandle* result = h;
@@ -433,7 +433,7 @@ internal partial class Module1
             result = UnlockSafeArray(h);
             if (result >= 0)
             {
-                result = SafeArrayDestroy(*(long*)h);
+                result = SafeArrayDestroy((tagSAFEARRAY*)(*(long*)h));
                 if (result >= 0)
                 {
                     *(long*)h = 0L;
@@ -461,7 +461,7 @@ internal partial class Module1
             }
             else
             {
-                long num2 = SafeArrayCreate(9, uDims, pBound);
+                long num2 = (long)SafeArrayCreate(9, uDims, pBound);
                 *(long*)h = num2;
                 if (0L == num2)
                 {
@@ -544,14 +544,7 @@ internal partial class Module1
     [System.Security.SecurityCritical]
     internal static unsafe void FreeCharBuffer(std.oe* h, char* _Ptr, ulong _Count)
     {
-        kxv(_Ptr, _Count * 2uL);
-    }
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    internal static unsafe char* CopyWideChars(char* _First1, char* _First2, ulong _Count)
-    {
-        char* result = wmemcpy(_First1, _First2, _Count);
-        return result;
+        DeallocateBytes(_Ptr, _Count * 2uL);
     }
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
@@ -620,14 +613,14 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe int UnlockSafeArray(ATL.mq* h)
     {
-        int result = SafeArrayUnlock(*(long*)h);
+        int result = SafeArrayUnlock((tagSAFEARRAY*)(*(long*)h));
         return result;
     }
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe int LockSafeArray(ATL.mq* h)
     {
-        int result = SafeArrayLock(*(long*)h);
+        int result = SafeArrayLock((tagSAFEARRAY*)(*(long*)h));
         return result;
     }
     [System.Diagnostics.DebuggerStepThrough]
@@ -676,7 +669,7 @@ internal partial class Module1
     [System.Security.SecurityCritical]
     internal static unsafe void DestroyContainerBase(std.nq* h)
     {
-        kmw((std._Container_base0*)GetStdNyFromNqAlt(h));
+        OrphanAllIterators((std._Container_base0*)GetStdNyFromNqAlt(h));
     }
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
@@ -777,7 +770,7 @@ internal partial class Module1
     [System.Security.SecurityCritical]
     internal static unsafe void FreeNodes(std.akm* h, std.aju* _Ptr, ulong _Count)
     {
-        kxv(_Ptr, _Count * 64uL);
+        DeallocateBytes(_Ptr, _Count * 64uL);
     }
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
@@ -856,7 +849,7 @@ internal partial class Module1
     internal static unsafe void CopyCharPointer(std.oe* __unnamed000, char** _Ptr, char** _Val)
     {
         char** _Arg = _Val;
-        *(long*)@new(8uL, _Ptr) = *(long*)PassThroughCharPtrPtr(_Arg);
+        *(long*)PlacementNew(8uL, _Ptr) = *(long*)PassThroughCharPtrPtr(_Arg);
     }
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
@@ -892,7 +885,7 @@ internal partial class Module1
     internal static unsafe void CopyAjuPointer(std.akm* __unnamed000, std.aju** _Ptr, std.aju** _Val)
     {
         std.aju** _Arg = _Val;
-        *(long*)@new(8uL, _Ptr) = *(long*)PassThroughAjuPointerAlt(_Arg);
+        *(long*)PlacementNew(8uL, _Ptr) = *(long*)PassThroughAjuPointerAlt(_Arg);
     }
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
@@ -905,7 +898,7 @@ internal partial class Module1
     [System.Security.SecurityCritical]
     internal static unsafe void FreeNodeBuffer(std.akm* __unnamed000, std.aju* _Ptr, ulong _Count)
     {
-        kxv(_Ptr, _Count * 64uL);
+        DeallocateBytes(_Ptr, _Count * 64uL);
     }
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
@@ -1002,7 +995,7 @@ internal partial class Module1
     [System.Security.SecurityCritical]
     internal static unsafe std.ahe* ClearStdAheAlt(std.ahe* h)
     {
-        mtu((std.akf*)h);
+        mqq((std.akf*)h);
         std.ahe* result = h;
         return result;
     }
@@ -1021,7 +1014,7 @@ internal partial class Module1
     [System.Security.SecurityCritical]
     internal static unsafe std.aaq* ClearStdAap(std.aaq* h)
     {
-        mtv((std.adq*)h);
+        mtm((std.adq*)h);
         std.aaq* result = h;
         return result;
     }
@@ -1184,14 +1177,14 @@ internal partial class Module1
     internal static unsafe void ConstructCC3dNode(std.akm* __unnamed000, CC3dPoint* _Ptr, CC3dPoint* _Val)
     {
         CC3dPoint* _Arg = _Val;
-        knv((CC3dPoint*)@new(32uL, _Ptr), PassThroughCC3dPointC(_Arg));
+        knv((CC3dPoint*)PlacementNew(32uL, _Ptr), PassThroughCC3dPointC(_Arg));
     }
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe void ConstructUlongNode(std.adf* __unnamed000, ulong* _Ptr, ulong* _Val)
     {
         ulong* _Arg = _Val;
-        *(long*)@new(8uL, _Ptr) = *(long*)PassThroughUlongAlt(_Arg);
+        *(long*)PlacementNew(8uL, _Ptr) = *(long*)PassThroughUlongAlt(_Arg);
     }
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
@@ -1207,7 +1200,7 @@ internal partial class Module1
         ReleaseCorridorWrapper(h);
         if ((A_0 & 1) != 0)
         {
-            delete(h, 8uL);
+            delete(h);
         }
 
         void* result = h;

@@ -4,12 +4,6 @@ using _VBA;
 
 internal unsafe partial class Module1
 {
-	internal static void* PlacementNew(ulong _Size, void* _Where)
-	{
-		void* result = _Where;
-
-		return result;
-	}
 
 	internal static int HRESULT_FROM_WIN32(uint x)
 	{
@@ -95,7 +89,7 @@ internal unsafe partial class Module1
 
 	internal static NativeSlot047* CopyAssignDd(NativeSlot047* h, NativeSlot047* lp)
 	{
-		AssignDispatchPointer((NativeSlot126*)h, *(IDispatch**)lp);
+		AssignUnknownPointer((NativeSlot126*)h, *(IDispatch**)lp);
 		return h;
 	}
 
@@ -538,7 +532,7 @@ internal unsafe partial class Module1
 
 	internal static void ReleaseEv(ev* h)
 	{
-		ReleaseEvData(h);
+		ReleaseComPointerBase(h);
 	}
 
 	internal static long GetInt64Max()
@@ -599,7 +593,7 @@ internal unsafe partial class Module1
 
 	internal static void DisposeRuntimeError(std.runtime_error* h)
 	{
-		DisposeException((std.exception*)h);
+		DestroyException((std.exception*)h);
 	}
 
 	internal static void ThrowIfComFailed(int hr)
@@ -646,7 +640,7 @@ internal unsafe partial class Module1
 
 	internal static void ReleaseJe(ATL.je* h)
 	{
-		ReleaseAlignmentHandle((NativeSlot058*)h);
+		ReleaseComPointerBase((NativeSlot058*)h);
 	}
 
 	internal static void ReleaseProfilePoint(CC3dProfilePoint* h)
@@ -661,22 +655,22 @@ internal unsafe partial class Module1
 
 	internal static void ReleaseJf(NativeSlot004* h)
 	{
-		ReleaseNativeMapHandle((NativeSlot079*)h);
+		ReleaseComPointerBase((NativeSlot079*)h);
 	}
 
 	internal static void ReleaseJg(NativeSlot030* h)
 	{
-		ReleaseNativeSetHandle((NativeSlot108*)h);
+		ReleaseComPointerBase((NativeSlot108*)h);
 	}
 
 	internal static void ReleaseJh(ATL.jh* h)
 	{
-		ReleaseNativeListHandle((NativeSlot096*)h);
+		ReleaseComPointerBase((NativeSlot096*)h);
 	}
 
 	internal static void DisposeBadCast(std.bad_cast* h)
 	{
-		DisposeException((std.exception*)h);
+		DestroyException((std.exception*)h);
 	}
 
 	internal static void DisposeSystemErrorBase(std._System_error* h)
@@ -696,112 +690,112 @@ internal unsafe partial class Module1
 
 	internal static void ReleaseJr(ATL.jr* h)
 	{
-		ReleaseNativeStreamHandle((NativeSlot057*)h);
+		ReleaseComPointerBase((NativeSlot057*)h);
 	}
 
 	internal static void ReleaseJs(ATL.js* h)
 	{
-		ReleaseNativeBufferHandle((NativeSlot062*)h);
+		ReleaseComPointerBase((NativeSlot062*)h);
 	}
 
 	internal static void ReleaseJt(ATL.jt* h)
 	{
-		ReleaseNativeLinkHandle((NativeSlot076*)h);
+		ReleaseComPointerBase((NativeSlot076*)h);
 	}
 
 	internal static void ReleaseJu(ATL.ju* h)
 	{
-		ReleaseNativeOwnerHandle((NativeSlot059*)h);
+		ReleaseComPointerBase((NativeSlot059*)h);
 	}
 
 	internal static void ReleaseJv(ATL.jv* h)
 	{
-		ReleaseNativeRefHandle((NativeSlot063*)h);
+		ReleaseComPointerBase((NativeSlot063*)h);
 	}
 
 	internal static void ReleaseJw(ATL.jw* h)
 	{
-		ReleaseScsGroupPtr((NativeSlot068*)h);
+		ReleaseComPointerBase((NativeSlot068*)h);
 	}
 
 	internal static void ReleaseJx(ATL.jx* h)
 	{
-		ReleaseStsGroupPtr((NativeSlot072*)h);
+		ReleaseComPointerBase((NativeSlot072*)h);
 	}
 
 	internal static void ReleaseJy(ATL.jy* h)
 	{
-		ReleaseStGroupPtr((NativeSlot071*)h);
+		ReleaseComPointerBase((NativeSlot071*)h);
 	}
 
 	internal static void ReleaseJz(NativeSlot001* h)
 	{
-		ReleaseTsGroupPtr((NativeSlot075*)h);
+		ReleaseComPointerBase((NativeSlot075*)h);
 	}
 
 	internal static void ReleaseKa(ATL.ka* h)
 	{
-		ReleaseScGroupPtr((NativeSlot066*)h);
+		ReleaseComPointerBase((NativeSlot066*)h);
 	}
 
 	internal static void ReleaseKb(ATL.kb* h)
 	{
-		ReleaseCsGroupPtr((NativeSlot060*)h);
+		ReleaseComPointerBase((NativeSlot060*)h);
 	}
 
 	internal static void ReleaseKc(ATL.kc* h)
 	{
-		ReleaseSscGroupPtr((NativeSlot070*)h);
+		ReleaseComPointerBase((NativeSlot070*)h);
 	}
 
 	internal static void ReleaseKd(ATL.kd* h)
 	{
-		ReleaseCssGroupPtr((NativeSlot061*)h);
+		ReleaseComPointerBase((NativeSlot061*)h);
 	}
 
 	internal static void ReleaseKe(ATL.ke* h)
 	{
-		ReleaseScscsGroupPtr((NativeSlot067*)h);
+		ReleaseComPointerBase((NativeSlot067*)h);
 	}
 
 	internal static void ReleaseKf(ATL.kf* h)
 	{
-		ReleaseScsscsGroupPtr((NativeSlot069*)h);
+		ReleaseComPointerBase((NativeSlot069*)h);
 	}
 
 	internal static void ReleaseKg(ATL.kg* h)
 	{
-		ReleaseAlignmentStylePtr((NativeSlot073*)h);
+		ReleaseComPointerBase((NativeSlot073*)h);
 	}
 
 	internal static void ReleaseKh(NativeSlot009* h)
 	{
-		ReleaseKwPointer((NativeSlot085*)h);
+		ReleaseComPointerBase((NativeSlot085*)h);
 	}
 
 	internal static void ReleaseKi(ATL.ki* h)
 	{
-		ReleaseAlignmentStylesPtr((NativeSlot074*)h);
+		ReleaseComPointerBase((NativeSlot074*)h);
 	}
 
 	internal static void ReleaseKj(ATL.kj* h)
 	{
-		ReleaseLabelStyleSetPtr((NativeSlot064*)h);
+		ReleaseComPointerBase((NativeSlot064*)h);
 	}
 
 	internal static void ReleaseKk(ATL.kk* h)
 	{
-		ReleaseLabelStyleSetsPtr((NativeSlot065*)h);
+		ReleaseComPointerBase((NativeSlot065*)h);
 	}
 
 	internal static void ReleaseKl(NativeSlot028* h)
 	{
-		ReleaseProfilesPtr((NativeSlot106*)h);
+		ReleaseComPointerBase((NativeSlot106*)h);
 	}
 
 	internal static void ReleaseKm(NativeSlot026* h)
 	{
-		ReleaseProfileStylePtr((NativeSlot104*)h);
+		ReleaseComPointerBase((NativeSlot104*)h);
 	}
 
 	internal static ATL.ko* GetKnTarget(NativeSlot104* h)
@@ -892,7 +886,7 @@ internal unsafe partial class Module1
 
 	internal static ATL.kf* AssignKfFromGroup(ATL.kf* h, IAeccAlignmentSCSSCSGroup* lp)
 	{
-		AssignScsscsGroupPtr((NativeSlot069*)h, lp);
+		AssignUnknownPointer((NativeSlot069*)h, lp);
 		return h;
 	}
 
@@ -903,7 +897,7 @@ internal unsafe partial class Module1
 
 	internal static ATL.ke* AssignKeFromGroup(ATL.ke* h, IAeccAlignmentSCSCSGroup* lp)
 	{
-		AssignScscsGroupPtr((NativeSlot067*)h, lp);
+		AssignUnknownPointer((NativeSlot067*)h, lp);
 		return h;
 	}
 
@@ -914,7 +908,7 @@ internal unsafe partial class Module1
 
 	internal static ATL.kd* AssignKdFromGroup(ATL.kd* h, IAeccAlignmentCSSGroup* lp)
 	{
-		AssignCssGroupPtr((NativeSlot061*)h, lp);
+		AssignUnknownPointer((NativeSlot061*)h, lp);
 		return h;
 	}
 
@@ -925,7 +919,7 @@ internal unsafe partial class Module1
 
 	internal static ATL.kc* AssignKcFromGroup(ATL.kc* h, IAeccAlignmentSSCGroup* lp)
 	{
-		AssignSscGroupPtr((NativeSlot070*)h, lp);
+		AssignUnknownPointer((NativeSlot070*)h, lp);
 		return h;
 	}
 
@@ -936,7 +930,7 @@ internal unsafe partial class Module1
 
 	internal static ATL.kb* AssignKbFromGroup(ATL.kb* h, IAeccAlignmentCSGroup* lp)
 	{
-		AssignCsGroupPtr((NativeSlot060*)h, lp);
+		AssignUnknownPointer((NativeSlot060*)h, lp);
 		return h;
 	}
 
@@ -947,7 +941,7 @@ internal unsafe partial class Module1
 
 	internal static ATL.ka* AssignKaFromGroup(ATL.ka* h, IAeccAlignmentSCGroup* lp)
 	{
-		AssignScGroupPtr((NativeSlot066*)h, lp);
+		AssignUnknownPointer((NativeSlot066*)h, lp);
 		return h;
 	}
 
@@ -958,7 +952,7 @@ internal unsafe partial class Module1
 
 	internal static NativeSlot001* AssignJzFromGroup(NativeSlot001* h, IAeccAlignmentTSGroup* lp)
 	{
-		AssignTsGroupPtr((NativeSlot075*)h, lp);
+		AssignUnknownPointer((NativeSlot075*)h, lp);
 		return h;
 	}
 
@@ -969,7 +963,7 @@ internal unsafe partial class Module1
 
 	internal static ATL.jy* AssignJyFromGroup(ATL.jy* h, IAeccAlignmentSTGroup* lp)
 	{
-		AssignStGroupPtr((NativeSlot071*)h, lp);
+		AssignUnknownPointer((NativeSlot071*)h, lp);
 		return h;
 	}
 
@@ -980,7 +974,7 @@ internal unsafe partial class Module1
 
 	internal static ATL.jx* AssignJxFromGroup(ATL.jx* h, IAeccAlignmentSTSGroup* lp)
 	{
-		AssignStsGroupPtr((NativeSlot072*)h, lp);
+		AssignUnknownPointer((NativeSlot072*)h, lp);
 		return h;
 	}
 
@@ -991,7 +985,7 @@ internal unsafe partial class Module1
 
 	internal static ATL.jw* AssignJwFromGroup(ATL.jw* h, IAeccAlignmentSCSGroup* lp)
 	{
-		AssignScsGroupPtr((NativeSlot068*)h, lp);
+		AssignUnknownPointer((NativeSlot068*)h, lp);
 		return h;
 	}
 
@@ -1048,7 +1042,7 @@ internal unsafe partial class Module1
 
 	internal static double* GetMaDoubleAt(SafeArrayHandle* h, int nIndex)
 	{
-		return GetSafeArrayElement(h, nIndex);
+		return GetSafeArrayDoubleAt((ComWrappers.NativeCppRecord124*)h, nIndex);
 	}
 
 	internal static tagSAFEARRAY* GetMaSafeArray(SafeArrayHandle* h)
@@ -1098,7 +1092,7 @@ internal unsafe partial class Module1
 		int result;
 		// This is the negation of IsSameProfile, so it returns true exactly when the held profile
 		// differs from pT.
-		if (!IsSameProfile(h, pT))
+		if (!IsSameComPointer(h, pT))
 		{
 			result = 1;
 		}
@@ -1137,7 +1131,7 @@ internal unsafe partial class Module1
 	{
 		// The raw profile pointer is read from the source slot and handed to the assign routine,
 		// which decides how references are taken.
-		AssignNativeListHandle((NativeSlot096*)h, *(IAeccProfile**)lp);
+		AssignUnknownPointer((NativeSlot096*)h, *(IAeccProfile**)lp);
 		return h;
 	}
 
@@ -1164,7 +1158,7 @@ internal unsafe partial class Module1
 		int result;
 		// This is the negation of IsSameAlignment, so it returns true exactly when the held
 		// alignment differs from pT.
-		if (!IsSameAlignment(h, pT))
+		if (!IsSameComPointer(h, pT))
 		{
 			result = 1;
 		}
@@ -1191,13 +1185,13 @@ internal unsafe partial class Module1
 
 	internal static ATL.ju* CopyAssignJu(ATL.ju* h, ATL.ju* lp)
 	{
-		AssignNativeOwnerHandle((NativeSlot059*)h, *(IAeccAlignmentArc**)lp);
+		AssignUnknownPointer((NativeSlot059*)h, *(IAeccAlignmentArc**)lp);
 		return h;
 	}
 
 	internal static ATL.ju* AssignJuFromArc(ATL.ju* h, IAeccAlignmentArc* lp)
 	{
-		AssignNativeOwnerHandle((NativeSlot059*)h, lp);
+		AssignUnknownPointer((NativeSlot059*)h, lp);
 		return h;
 	}
 
@@ -1209,13 +1203,13 @@ internal unsafe partial class Module1
 
 	internal static ATL.jt* CopyAssignJt(ATL.jt* h, ATL.jt* lp)
 	{
-		AssignNativeLinkHandle((NativeSlot076*)h, *(IAeccAlignmentTangent**)lp);
+		AssignUnknownPointer((NativeSlot076*)h, *(IAeccAlignmentTangent**)lp);
 		return h;
 	}
 
 	internal static ATL.jt* AssignJtFromTangent(ATL.jt* h, IAeccAlignmentTangent* lp)
 	{
-		AssignNativeLinkHandle((NativeSlot076*)h, lp);
+		AssignUnknownPointer((NativeSlot076*)h, lp);
 		return h;
 	}
 
@@ -1239,7 +1233,7 @@ internal unsafe partial class Module1
 
 	internal static ATL.je* CopyAssignJe(ATL.je* h, ATL.je* lp)
 	{
-		AssignAlignmentHandle((NativeSlot058*)h, *(IAeccAlignment**)lp);
+		AssignUnknownPointer((NativeSlot058*)h, *(IAeccAlignment**)lp);
 		return h;
 	}
 
@@ -1261,7 +1255,7 @@ internal unsafe partial class Module1
 
 	internal static void DisposeNz(StringStorage* h)
 	{
-		ReleaseStringBuffer((StringBufferType*)h);
+		ReleaseStringBuffer((std.StringStorage.StringBufferType*)h);
 	}
 
 	internal static NativeSlot106* ClearKp(NativeSlot106* h)

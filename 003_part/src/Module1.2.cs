@@ -53,7 +53,7 @@ internal partial class Module1
     internal static unsafe NativeCppRecord034* AssignFromLongHandle(NativeCppRecord034* h, NativeCppRecord034* lp)
     {
         // The first 8 bytes of lp are passed on as a raw value, not the holder itself.
-        ecy((NativeCppRecord113*)h, *(long*)lp);
+        AssignUnknownPointer((NativeCppRecord113*)h, *(long*)lp);
         return h;
     }
 
@@ -66,7 +66,7 @@ internal partial class Module1
 
     internal static unsafe void ReleaseCaHandle(NativeCppRecord040* h)
     {
-        edb((NativeCppRecord120*)h);
+        ReleaseComPointerBase((NativeCppRecord120*)h);
     }
 
     internal static unsafe CComBSTR* InitBstr(CComBSTR* h)
@@ -136,11 +136,11 @@ internal partial class Module1
         {
             // Copying by byte length rather than character count keeps the exact bytes, including
             // embedded nulls and an odd trailing byte.
-            s = SysAllocStringByteLen((char*)(*((long*)(h))), SysStringByteLen((char*)(*((long*)(h)))));
+            s = SysAllocStringByteLen((sbyte*)(*((long*)(h))), SysStringByteLen((char*)(*((long*)(h)))));
         }
         else
         {
-            s = SysAllocStringByteLen((char*)(0L), 0u);
+            s = SysAllocStringByteLen((sbyte*)(0L), 0u);
         }
         return s;
     }
@@ -190,7 +190,7 @@ internal partial class Module1
         *((short*)(h)) = (short)0;
         // The type field (the first two bytes) was just set to VT_EMPTY, so the destination reads
         // as empty before ech copies varSrc into it. The remaining bytes are left as they were.
-        ech(h, (tagVARIANT*)(varSrc));
+        CopyVariantInternal(h, (tagVARIANT*)(varSrc));
         return h;
     }
 
@@ -237,12 +237,6 @@ internal partial class Module1
     internal static unsafe CFileTimeSpan* CopyFileTimeSpan(CFileTimeSpan* h, CFileTimeSpan* span)
     {
         *((long*)(h)) = *((long*)(span));
-        return h;
-    }
-
-    internal static int _AfxInitManaged()
-    {
-        int h = (int)0;
         return h;
     }
 
@@ -297,7 +291,7 @@ internal partial class Module1
 
     internal static unsafe NativeCppRecord040* AdviseUnknown(NativeCppRecord040* h, IUnknown* lp)
     {
-        edd((NativeCppRecord120*)(h), lp);
+        AssignUnknownPointer((NativeCppRecord120*)(h), lp);
         return h;
     }
 
@@ -307,13 +301,13 @@ internal partial class Module1
         *((long*)(h)) = *((long*)(cp));
         // The raw pointer is copied before ede runs, so ede acts on the value now held by the new
         // holder.
-        ede(h);
+        AddRefEv(h);
         return h;
     }
 
     internal static unsafe void ReleaseAdviseSink(es* h)
     {
-        edf(h);
+        ReleaseComPointerBase(h);
     }
 
     [System.Runtime.CompilerServices.SpecialName()]
@@ -420,7 +414,7 @@ internal partial class Module1
     {
         if (*((long*)(h)) != 0)
         {
-            eeb(*((long*)(h)));
+            ReleaseBstrReference(*((_bstr_t.Data_t**)(h)));
         }
     }
 
@@ -442,7 +436,7 @@ internal partial class Module1
 
     internal static unsafe void ReleaseFzHandle(fz* h)
     {
-        ejq((NativeCppRecord045*)(h));
+        ReleaseComPointerBase((NativeCppRecord045*)(h));
     }
 
     internal static unsafe void DisposeProfilePoint(CC3dProfilePoint* h)
@@ -452,23 +446,23 @@ internal partial class Module1
     [System.Runtime.CompilerServices.SpecialName()]
     internal static unsafe CC3dProfilePoint* CopyProfilePoint(CC3dProfilePoint* h, CC3dProfilePoint* other)
     {
-        eff(h, other);
+        CopyProfilePointMembers(h, other);
         return h;
     }
 
     internal static unsafe void ReleaseGaHandle(ApplicationHolder* h)
     {
-        ejv((NativeCppRecord066*)(h));
+        ReleaseComPointerBase((NativeCppRecord066*)(h));
     }
 
     internal static unsafe void ReleaseGbHandle(NativeCppRecord017* h)
     {
-        ejx((NativeCppRecord095*)(h));
+        ReleaseComPointerBase((NativeCppRecord095*)(h));
     }
 
     internal static unsafe void ReleaseGcHandle(gc* h)
     {
-        ejz((NativeCppRecord083*)(h));
+        ReleaseComPointerBase((NativeCppRecord083*)(h));
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -659,112 +653,112 @@ internal partial class Module1
 
     internal static unsafe void ReleaseGpHandle(gp* h)
     {
-        ekg((NativeCppRecord044*)(h));
+        ReleaseComPointerBase((NativeCppRecord044*)(h));
     }
 
     internal static unsafe void ReleaseGqHandle(gq* h)
     {
-        ekl((NativeCppRecord049*)(h));
+        ReleaseComPointerBase((NativeCppRecord049*)(h));
     }
 
     internal static unsafe void ReleaseGrHandle(gr* h)
     {
-        ekt((NativeCppRecord063*)(h));
+        ReleaseComPointerBase((NativeCppRecord063*)(h));
     }
 
     internal static unsafe void ReleaseGsHandle(gs* h)
     {
-        eky((NativeCppRecord046*)(h));
+        ReleaseComPointerBase((NativeCppRecord046*)(h));
     }
 
     internal static unsafe void ReleaseGtHandle(gt* h)
     {
-        eld((NativeCppRecord050*)(h));
+        ReleaseComPointerBase((NativeCppRecord050*)(h));
     }
 
     internal static unsafe void ReleaseGuHandle(gu* h)
     {
-        eli((NativeCppRecord055*)(h));
+        ReleaseComPointerBase((NativeCppRecord055*)(h));
     }
 
     internal static unsafe void ReleaseGvHandle(gv* h)
     {
-        ell((NativeCppRecord059*)(h));
+        ReleaseComPointerBase((NativeCppRecord059*)(h));
     }
 
     internal static unsafe void ReleaseGwHandle(gw* h)
     {
-        elo((NativeCppRecord058*)(h));
+        ReleaseComPointerBase((NativeCppRecord058*)(h));
     }
 
     internal static unsafe void ReleaseGxHandle(gx* h)
     {
-        elr((NativeCppRecord062*)(h));
+        ReleaseComPointerBase((NativeCppRecord062*)(h));
     }
 
     internal static unsafe void ReleaseGyHandle(gy* h)
     {
-        elu((NativeCppRecord053*)(h));
+        ReleaseComPointerBase((NativeCppRecord053*)(h));
     }
 
     internal static unsafe void ReleaseGzHandle(gz* h)
     {
-        elx((NativeCppRecord047*)(h));
+        ReleaseComPointerBase((NativeCppRecord047*)(h));
     }
 
     internal static unsafe void ReleaseHaHandle(ha* h)
     {
-        ema((NativeCppRecord057*)(h));
+        ReleaseComPointerBase((NativeCppRecord057*)(h));
     }
 
     internal static unsafe void ReleaseHbHandle(hb* h)
     {
-        emd((NativeCppRecord048*)(h));
+        ReleaseComPointerBase((NativeCppRecord048*)(h));
     }
 
     internal static unsafe void ReleaseHcHandle(hc* h)
     {
-        emg((NativeCppRecord054*)(h));
+        ReleaseComPointerBase((NativeCppRecord054*)(h));
     }
 
     internal static unsafe void ReleaseHdHandle(hd* h)
     {
-        emj((NativeCppRecord056*)(h));
+        ReleaseComPointerBase((NativeCppRecord056*)(h));
     }
 
     internal static unsafe void ReleaseHeHandle(he* h)
     {
-        emm((NativeCppRecord060*)(h));
+        ReleaseComPointerBase((NativeCppRecord060*)(h));
     }
 
     internal static unsafe void ReleaseHfHandle(DocumentHandle* h)
     {
-        emo((NativeCppRecord072*)(h));
+        ReleaseComPointerBase((NativeCppRecord072*)(h));
     }
 
     internal static unsafe void ReleaseHgHandle(hg* h)
     {
-        ems((NativeCppRecord061*)(h));
+        ReleaseComPointerBase((NativeCppRecord061*)(h));
     }
 
     internal static unsafe void ReleaseHhHandle(hh* h)
     {
-        emw((NativeCppRecord051*)(h));
+        ReleaseComPointerBase((NativeCppRecord051*)(h));
     }
 
     internal static unsafe void ReleaseHiHandle(hi* h)
     {
-        emz((NativeCppRecord052*)(h));
+        ReleaseComPointerBase((NativeCppRecord052*)(h));
     }
 
     internal static unsafe void ReleaseHjHandle(NativeCppRecord015* h)
     {
-        ene((NativeCppRecord093*)(h));
+        ReleaseComPointerBase((NativeCppRecord093*)(h));
     }
 
     internal static unsafe void ReleaseHkHandle(NativeCppRecord013* h)
     {
-        enh((NativeCppRecord091*)(h));
+        ReleaseComPointerBase((NativeCppRecord091*)(h));
     }
 
     internal static unsafe void ResetStdString(std.Vector* h)
@@ -786,7 +780,7 @@ internal partial class Module1
     {
         // Passes lp's stored pointer rather than lp itself, so h ends up referring to the same
         // interface as lp.
-        enr((NativeCppRecord045*)(h), *((long*)(lp)));
+        AssignUnknownPointer((NativeCppRecord045*)(h), *((long*)(lp)));
         return h;
     }
 
@@ -817,7 +811,7 @@ internal partial class Module1
     {
         // True when ens reports that the held pointer and pT differ.
         int t;
-        if (!ens(h, pT))
+        if (!IsSameComPointer(h, pT))
         {
             t = 1;
         }
@@ -850,7 +844,7 @@ internal partial class Module1
     [System.Runtime.CompilerServices.SpecialName()]
     internal static unsafe gc* CopyGcHandle(gc* h, gc* lp)
     {
-        env((NativeCppRecord083*)(h), *((long*)(lp)));
+        AssignUnknownPointer((NativeCppRecord083*)(h), *((long*)(lp)));
         return h;
     }
 
@@ -897,7 +891,7 @@ internal partial class Module1
     {
         int t;
         // True when enw reports that the held pointer and pT differ.
-        if (!enw(h, pT))
+        if (!IsSameComPointer(h, pT))
         {
             t = 1;
         }
@@ -985,14 +979,14 @@ internal partial class Module1
 
     internal static unsafe gr* AssignTangent(gr* h, IAeccAlignmentTangent* lp)
     {
-        eoc((NativeCppRecord063*)(h), lp);
+        AssignUnknownPointer((NativeCppRecord063*)(h), lp);
         return h;
     }
 
     [System.Runtime.CompilerServices.SpecialName()]
     internal static unsafe gr* CopyTangentHandle(gr* h, gr* lp)
     {
-        eoc((NativeCppRecord063*)(h), *((long*)(lp)));
+        AssignUnknownPointer((NativeCppRecord063*)(h), *((long*)(lp)));
         return h;
     }
 
@@ -1024,14 +1018,14 @@ internal partial class Module1
 
     internal static unsafe gs* AssignArc(gs* h, IAeccAlignmentArc* lp)
     {
-        eod((NativeCppRecord046*)(h), lp);
+        AssignUnknownPointer((NativeCppRecord046*)(h), lp);
         return h;
     }
 
     [System.Runtime.CompilerServices.SpecialName()]
     internal static unsafe gs* CopyArcHandle(gs* h, gs* lp)
     {
-        eod((NativeCppRecord046*)(h), *((long*)(lp)));
+        AssignUnknownPointer((NativeCppRecord046*)(h), *((long*)(lp)));
         return h;
     }
 
@@ -1079,7 +1073,7 @@ internal partial class Module1
 
     internal static unsafe gu* AssignScsGroup(gu* h, IAeccAlignmentSCSGroup* lp)
     {
-        eof((NativeCppRecord055*)(h), lp);
+        AssignUnknownPointer((NativeCppRecord055*)(h), lp);
         return h;
     }
 
@@ -1091,7 +1085,7 @@ internal partial class Module1
 
     internal static unsafe gv* AssignStsGroup(gv* h, IAeccAlignmentSTSGroup* lp)
     {
-        eog((NativeCppRecord059*)(h), lp);
+        AssignUnknownPointer((NativeCppRecord059*)(h), lp);
         return h;
     }
 
@@ -1103,7 +1097,7 @@ internal partial class Module1
 
     internal static unsafe gw* AssignStGroup(gw* h, IAeccAlignmentSTGroup* lp)
     {
-        eoh((NativeCppRecord058*)(h), lp);
+        AssignUnknownPointer((NativeCppRecord058*)(h), lp);
         return h;
     }
 
@@ -1115,7 +1109,7 @@ internal partial class Module1
 
     internal static unsafe gx* AssignTsGroup(gx* h, IAeccAlignmentTSGroup* lp)
     {
-        eoi((NativeCppRecord062*)(h), lp);
+        AssignUnknownPointer((NativeCppRecord062*)(h), lp);
         return h;
     }
 
@@ -1127,7 +1121,7 @@ internal partial class Module1
 
     internal static unsafe gy* AssignScGroup(gy* h, IAeccAlignmentSCGroup* lp)
     {
-        eoj((NativeCppRecord053*)(h), lp);
+        AssignUnknownPointer((NativeCppRecord053*)(h), lp);
         return h;
     }
 
@@ -1139,7 +1133,7 @@ internal partial class Module1
 
     internal static unsafe gz* AssignCsGroup(gz* h, IAeccAlignmentCSGroup* lp)
     {
-        eok((NativeCppRecord047*)(h), lp);
+        AssignUnknownPointer((NativeCppRecord047*)(h), lp);
         return h;
     }
 
@@ -1151,7 +1145,7 @@ internal partial class Module1
 
     internal static unsafe ha* AssignSscGroup(ha* h, IAeccAlignmentSSCGroup* lp)
     {
-        eol((NativeCppRecord057*)(h), lp);
+        AssignUnknownPointer((NativeCppRecord057*)(h), lp);
         return h;
     }
 
@@ -1163,7 +1157,7 @@ internal partial class Module1
 
     internal static unsafe hb* AssignCssGroup(hb* h, IAeccAlignmentCSSGroup* lp)
     {
-        eom((NativeCppRecord048*)(h), lp);
+        AssignUnknownPointer((NativeCppRecord048*)(h), lp);
         return h;
     }
 
@@ -1175,7 +1169,7 @@ internal partial class Module1
 
     internal static unsafe hc* AssignScscsGroup(hc* h, IAeccAlignmentSCSCSGroup* lp)
     {
-        eon((NativeCppRecord054*)(h), lp);
+        AssignUnknownPointer((NativeCppRecord054*)(h), lp);
         return h;
     }
 
@@ -1187,7 +1181,7 @@ internal partial class Module1
 
     internal static unsafe hd* AssignScssCsGroup(hd* h, IAeccAlignmentSCSSCSGroup* lp)
     {
-        eoo((NativeCppRecord056*)(h), lp);
+        AssignUnknownPointer((NativeCppRecord056*)(h), lp);
         return h;
     }
 

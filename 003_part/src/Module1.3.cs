@@ -42,12 +42,12 @@ partial class Module1
         {
             if (count <= ulong.MaxValue)
             {
-                result = @new(count);
+                result = AllocateMemory(count);
             }
 
             if (result == null)
             {
-                gqp();
+                _Xbad_alloc();
             }
         }
 
@@ -76,17 +76,17 @@ partial class Module1
 
     internal static unsafe void ReleaseObjectHandle(ComWrappers.ObjectHandle* handle)
     {
-        esi((ComWrappers.NativeCppRecord069*)handle);
+        ReleaseComPointerBase((ComWrappers.NativeCppRecord069*)handle);
     }
 
     internal static unsafe void ReleaseListHandle(ComWrappers.ListHandle* handle)
     {
-        esm((ComWrappers.NativeCppRecord068*)handle);
+        ReleaseComPointerBase((ComWrappers.NativeCppRecord068*)handle);
     }
 
     internal static unsafe void ReleaseNodeHandle(ComWrappers.NodeHandle* handle)
     {
-        esr((ComWrappers.NativeCppRecord067*)handle);
+        ReleaseComPointerBase((ComWrappers.NativeCppRecord067*)handle);
     }
 
     internal static unsafe ComWrappers.ObjectHandle* ResetObjectHandle(ComWrappers.ObjectHandle* handle)
@@ -97,7 +97,7 @@ partial class Module1
 
     internal static unsafe ComWrappers.ObjectHandle* ResetObjectHandle(ComWrappers.ObjectHandle* handle, ComWrappers.ObjectHandle* lp)
     {
-        esx((ComWrappers.NativeCppRecord069*)handle, *(IAeccCorridor**)lp);
+        AssignUnknownPointer((ComWrappers.NativeCppRecord069*)handle, *(IAeccCorridor**)lp);
         return handle;
     }
 
@@ -260,11 +260,6 @@ partial class Module1
     {
     }
 
-    internal static unsafe void FreeBstr(_bstr_t* bstr)
-    {
-        ReleaseBstr(bstr);
-    }
-
     internal static unsafe char* GetBstrChars(_bstr_t* bstr)
     {
         char* result = *(long*)bstr != 0
@@ -277,7 +272,7 @@ partial class Module1
     {
         if (*(long*)bstr != 0)
         {
-            eww(*(_bstr_t.Data_t**)bstr);
+            ReleaseBstrReference(*(_bstr_t.Data_t**)bstr);
             *(long*)bstr = 0;
         }
     }
@@ -290,13 +285,13 @@ partial class Module1
 
     internal static unsafe void* AllocateRaw(ulong size)
     {
-        void* result = @new(size);
+        void* result = AllocateMemory(size);
         return result;
     }
 
     internal static unsafe void ReleaseBstrData(_bstr_t.Data_t* data)
     {
-        exa(data);
+        FreeBstrData(data);
     }
 
     internal static unsafe void* DeleteBstrData(_bstr_t.Data_t* data, uint flags)
@@ -362,79 +357,73 @@ partial class Module1
 
     internal static unsafe void ReleaseTinSurfaceHandle(ComWrappers.TinSurfaceHandle* handle)
     {
-        fat((ComWrappers.NativeCppRecord109*)handle);
+        ReleaseComPointerBase((ComWrappers.NativeCppRecord109*)handle);
     }
 
     internal static unsafe void ReleaseDatabaseHandle(ComWrappers.DatabaseHandle* handle)
     {
-        fbx((ComWrappers.NativeCppRecord071*)handle);
+        ReleaseComPointerBase((ComWrappers.NativeCppRecord071*)handle);
     }
 
     internal static unsafe void ReleaseSitelessAlignmentsHandle(ComWrappers.SitelessAlignmentsHandle* handle)
     {
-        fcc((ComWrappers.NativeCppRecord065*)handle);
+        ReleaseComPointerBase((ComWrappers.NativeCppRecord065*)handle);
     }
 
     internal static unsafe void ReleaseSitesHandle(ComWrappers.NativeCppRecord020* handle)
     {
-        fcg((ComWrappers.NativeCppRecord098*)handle);
+        ReleaseComPointerBase((ComWrappers.NativeCppRecord098*)handle);
     }
 
     internal static unsafe void ReleaseSiteHandle(ComWrappers.NativeCppRecord019* handle)
     {
-        fcl((ComWrappers.NativeCppRecord097*)handle);
+        ReleaseComPointerBase((ComWrappers.NativeCppRecord097*)handle);
     }
 
     internal static unsafe void ReleaseAlignmentsHandle(ComWrappers.AlignmentsHandle* handle)
     {
-        fcp((ComWrappers.NativeCppRecord064*)handle);
+        ReleaseComPointerBase((ComWrappers.NativeCppRecord064*)handle);
     }
 
     internal static unsafe void ReleaseSurfaceHandle(ComWrappers.NativeCppRecord021* handle)
     {
-        fdj((ComWrappers.NativeCppRecord099*)handle);
+        ReleaseComPointerBase((ComWrappers.NativeCppRecord099*)handle);
     }
 
     internal static unsafe void ReleaseSurfacesHandle(ComWrappers.NativeCppRecord029* handle)
     {
-        fdo((ComWrappers.NativeCppRecord107*)handle);
+        ReleaseComPointerBase((ComWrappers.NativeCppRecord107*)handle);
     }
 
     internal static unsafe void ReleaseTinCreationHandle(ComWrappers.NativeCppRecord030* handle)
     {
-        fdt((ComWrappers.NativeCppRecord108*)handle);
+        ReleaseComPointerBase((ComWrappers.NativeCppRecord108*)handle);
     }
 
     internal static unsafe void ReleaseSurfaceStylesHandle(ComWrappers.NativeCppRecord028* handle)
     {
-        fdy((ComWrappers.NativeCppRecord106*)handle);
+        ReleaseComPointerBase((ComWrappers.NativeCppRecord106*)handle);
     }
 
     internal static unsafe void ReleaseSurfaceStyleHandle(ComWrappers.NativeCppRecord027* handle)
     {
-        fed((ComWrappers.NativeCppRecord105*)handle);
+        ReleaseComPointerBase((ComWrappers.NativeCppRecord105*)handle);
     }
 
     internal static unsafe void ReleaseRoadwayDocumentHandle(ComWrappers.NativeCppRecord018* handle)
     {
-        fei((ComWrappers.NativeCppRecord096*)handle);
+        ReleaseComPointerBase((ComWrappers.NativeCppRecord096*)handle);
     }
 
     internal static unsafe void ReleaseCorridorsHandle(ComWrappers.CorridorsHandle* handle)
     {
-        fen((ComWrappers.NativeCppRecord070*)handle);
-    }
-
-    internal static unsafe bool IsCivilObjectValid(CCivil3dObject* civilObject)
-    {
-        bool result = true;
-        return result;
+        ReleaseComPointerBase((ComWrappers.NativeCppRecord070*)handle);
     }
 
     internal static unsafe void FreeCivilString(CCivil3dObject* civilObject, char** text)
     {
         char* value = *text;
-        gqc(value);
+        delete(value);
         *(long*)text = 0;
     }
 
@@ -442,7 +431,7 @@ partial class Module1
     {
         if (*(long*)sessionIds != 0)
         {
-            gqc(*sessionIds);
+            delete(*sessionIds);
         }
 
         *(long*)sessionIds = 0;
@@ -455,7 +444,7 @@ partial class Module1
             CC3dProfilePoint* ptr = *points;
             if (ptr != null)
             {
-                ezv(ptr, 3u);
+                DeleteProfilePoints(ptr, 3u);
             }
         }
 
@@ -464,40 +453,17 @@ partial class Module1
 
     internal static unsafe void ReleaseAcadDocumentHandle(ComWrappers.AcadDocumentHandle* handle)
     {
-        fer((ComWrappers.NativeCppRecord042*)handle);
+        ReleaseComPointerBase((ComWrappers.NativeCppRecord042*)handle);
     }
 
     internal static unsafe void ReleaseAcadDatabaseHandle(ComWrappers.AcadDatabaseHandle* handle)
     {
-        fev((ComWrappers.NativeCppRecord041*)handle);
-    }
-
-    internal static Assembly ResolveCivil3dAssembly(object sender, ResolveEventArgs args)
-    {
-        string path = null;
-        int separator = args.Name.IndexOf(",");
-        string requestedName = separator < 0 ? args.Name : args.Name.Substring(0, separator);
-        Assembly assembly = Assembly.GetExecutingAssembly();
-        AssemblyName[] referencedAssemblies = assembly.GetReferencedAssemblies();
-        for (int index = 0; index < referencedAssemblies.Length; index++)
-        {
-            AssemblyName assemblyName = referencedAssemblies[index];
-            if (requestedName == assemblyName.FullName.Substring(0, assemblyName.FullName.IndexOf(",")))
-            {
-                path = "C:\\program files\\common files\\Evvavio Solutions\\TsCivil3d\\3.0\\MimeRo.dll";
-                break;
-            }
-        }
-
-        bool exists = File.Exists(path);
-        return !exists
-            ? null
-            : Assembly.LoadFrom(path);
+        ReleaseComPointerBase((ComWrappers.NativeCppRecord041*)handle);
     }
 
     internal static unsafe bool IsStringEqual(char* psz1, ComWrappers.StringRef* str2)
     {
-        bool result = gqs(str2, psz1) == 0;
+        bool result = CompareComponentName(str2, psz1) == 0;
         return result;
     }
 
@@ -514,7 +480,7 @@ partial class Module1
 
     internal static unsafe ComWrappers.ApplicationHolder* SetApplicationHandle(ComWrappers.ApplicationHolder* holder, IAeccApplication* lp)
     {
-        ent((ComWrappers.NativeCppRecord066*)holder, lp);
+        AssignUnknownPointer((ComWrappers.NativeCppRecord066*)holder, lp);
         return holder;
     }
 
@@ -532,13 +498,13 @@ partial class Module1
 
     internal static unsafe bool IsApplicationDifferent(ComWrappers.NativeCppRecord066* handle, IAeccApplication* pT)
     {
-        bool result = !ffe(handle, pT);
+        bool result = !IsSameComPointer(handle, pT);
         return result;
     }
 
     internal static unsafe ComWrappers.NativeCppRecord017* SetRoadwayApplicationHandle(ComWrappers.NativeCppRecord017* holder, IAeccRoadwayApplication* lp)
     {
-        enu((ComWrappers.NativeCppRecord095*)holder, lp);
+        AssignUnknownPointer((ComWrappers.NativeCppRecord095*)holder, lp);
         return holder;
     }
 
@@ -556,7 +522,7 @@ partial class Module1
 
     internal static unsafe bool IsRoadwayApplicationDifferent(ComWrappers.NativeCppRecord095* handle, IAeccRoadwayApplication* pT)
     {
-        bool result = !fff(handle, pT);
+        bool result = !IsSameComPointer(handle, pT);
         return result;
     }
 
@@ -568,13 +534,13 @@ partial class Module1
 
     internal static unsafe ComWrappers.TinSurfaceHandle* ClearTinSurfaceHandle(ComWrappers.TinSurfaceHandle* handle, IAeccTinSurface* lp)
     {
-        ffg((ComWrappers.NativeCppRecord109*)handle, lp);
+        AssignUnknownPointer((ComWrappers.NativeCppRecord109*)handle, lp);
         return handle;
     }
 
     internal static unsafe ComWrappers.TinSurfaceHandle* ClearTinSurfaceHandle(ComWrappers.TinSurfaceHandle* handle, ComWrappers.TinSurfaceHandle* lp)
     {
-        ffg((ComWrappers.NativeCppRecord109*)handle, *(IAeccTinSurface**)lp);
+        AssignUnknownPointer((ComWrappers.NativeCppRecord109*)handle, *(IAeccTinSurface**)lp);
         return handle;
     }
 
@@ -609,14 +575,14 @@ partial class Module1
 
     internal static unsafe msclr.interop.details.ManagedBufferHandle* AllocateManagedBuffer(msclr.interop.details.ManagedBufferHandle* handle, ulong size)
     {
-        sbyte* ptr = (sbyte*)gqi(size);
+        sbyte* ptr = (sbyte*)AllocateMemory(size);
         *(sbyte**)handle = ptr;
         return handle;
     }
 
     internal static unsafe void FreeManagedBuffer(msclr.interop.details.ManagedBufferHandle* handle)
     {
-        gqc(*(sbyte**)handle);
+        delete(*(sbyte**)handle);
     }
 
     internal static unsafe sbyte* GetManagedBuffer(msclr.interop.details.ManagedBufferHandle* handle)
@@ -640,7 +606,7 @@ partial class Module1
 
     internal static unsafe void ReleaseAcadApplicationHandle(AcadApplicationHandle* handle)
     {
-        ffq(handle);
+        ReleaseComPointerBase(handle);
     }
 
     internal static unsafe IAcadApplication* GetAcadApplication(AcadApplicationHandle* handle)
@@ -651,7 +617,7 @@ partial class Module1
 
     internal static unsafe IAcadApplication** DetachAcadApplicationPointer(AcadApplicationHandle* handle)
     {
-        ffq(handle);
+        ReleaseComPointerBase(handle);
         *(long*)handle = 0;
         return (IAcadApplication**)handle;
     }
@@ -681,12 +647,12 @@ partial class Module1
 
     internal static unsafe void ReleaseDispatchHandle(DispatchHandle* handle)
     {
-        ffs(handle);
+        ReleaseComPointerBase(handle);
     }
 
     internal static unsafe IDispatch** DetachDispatchPointer(DispatchHandle* handle)
     {
-        ffs(handle);
+        ReleaseComPointerBase(handle);
         *(long*)handle = 0;
         return (IDispatch**)handle;
     }
@@ -788,7 +754,7 @@ partial class Module1
 
     internal static unsafe ComWrappers.NativeCppRecord019* ResetSiteHandle(ComWrappers.NativeCppRecord019* handle)
     {
-        ClearHandleA((ComWrappers.NativeCppRecord097*)handle);
+        ClearComPointer((ComWrappers.NativeCppRecord097*)handle);
         return handle;
     }
 
@@ -806,7 +772,7 @@ partial class Module1
 
     internal static unsafe ComWrappers.AlignmentsHandle* ResetAlignmentsHandle(ComWrappers.AlignmentsHandle* handle)
     {
-        ClearHandleB((ComWrappers.NativeCppRecord064*)handle);
+        ClearComPointer((ComWrappers.NativeCppRecord064*)handle);
         return handle;
     }
 
@@ -882,7 +848,7 @@ partial class Module1
 
     internal static unsafe ComWrappers.NativeCppRecord021* ResetSurfaceHandle(ComWrappers.NativeCppRecord021* handle)
     {
-        ClearHandleC((ComWrappers.NativeCppRecord099*)handle);
+        ClearComPointer((ComWrappers.NativeCppRecord099*)handle);
         return handle;
     }
 
@@ -906,7 +872,7 @@ partial class Module1
 
     internal static unsafe ComWrappers.NativeCppRecord029* ResetSurfacesHandle(ComWrappers.NativeCppRecord029* handle)
     {
-        ClearHandleD((ComWrappers.NativeCppRecord107*)handle);
+        ClearComPointer((ComWrappers.NativeCppRecord107*)handle);
         return handle;
     }
 
@@ -930,7 +896,7 @@ partial class Module1
 
     internal static unsafe ComWrappers.NativeCppRecord030* ResetTinCreationHandle(ComWrappers.NativeCppRecord030* handle)
     {
-        ClearHandleE((ComWrappers.NativeCppRecord108*)handle);
+        ClearComPointer((ComWrappers.NativeCppRecord108*)handle);
         return handle;
     }
 
@@ -948,7 +914,7 @@ partial class Module1
 
     internal static unsafe ComWrappers.NativeCppRecord028* ResetSurfaceStylesHandle(ComWrappers.NativeCppRecord028* handle)
     {
-        ClearHandleF((ComWrappers.NativeCppRecord106*)handle);
+        ClearComPointer((ComWrappers.NativeCppRecord106*)handle);
         return handle;
     }
 
@@ -972,7 +938,7 @@ partial class Module1
 
     internal static unsafe ComWrappers.NativeCppRecord027* ResetSurfaceStyleHandle(ComWrappers.NativeCppRecord027* handle)
     {
-        ClearHandleG((ComWrappers.NativeCppRecord105*)handle);
+        ClearComPointer((ComWrappers.NativeCppRecord105*)handle);
         return handle;
     }
 
@@ -996,7 +962,7 @@ partial class Module1
 
     internal static unsafe ComWrappers.NativeCppRecord018* ResetRoadwayDocumentHandle(ComWrappers.NativeCppRecord018* handle)
     {
-        ClearHandleH((ComWrappers.NativeCppRecord096*)handle);
+        ClearComPointer((ComWrappers.NativeCppRecord096*)handle);
         return handle;
     }
 
@@ -1020,7 +986,7 @@ partial class Module1
 
     internal static unsafe ComWrappers.CorridorsHandle* ResetCorridorsHandle(ComWrappers.CorridorsHandle* handle)
     {
-        ClearHandleI((ComWrappers.NativeCppRecord070*)handle);
+        ClearComPointer((ComWrappers.NativeCppRecord070*)handle);
         return handle;
     }
 
@@ -1038,7 +1004,7 @@ partial class Module1
 
     internal static unsafe ComWrappers.AcadDocumentHandle* ResetAcadDocumentHandle(ComWrappers.AcadDocumentHandle* handle)
     {
-        ClearHandleJ((ComWrappers.NativeCppRecord042*)handle);
+        ClearComPointer((ComWrappers.NativeCppRecord042*)handle);
         return handle;
     }
 
@@ -1056,7 +1022,7 @@ partial class Module1
 
     internal static unsafe ComWrappers.AcadDatabaseHandle* ResetAcadDatabaseHandle(ComWrappers.AcadDatabaseHandle* handle)
     {
-        ClearHandleK((ComWrappers.NativeCppRecord041*)handle);
+        ClearComPointer((ComWrappers.NativeCppRecord041*)handle);
         return handle;
     }
 
@@ -1147,10 +1113,10 @@ partial class Module1
         int result = 0;
         if (*(long*)handle != 0)
         {
-            result = UnlockSafeArray(handle);
+            result = UnlockSafeArray((ATL.SafeArrayHandle*)handle);
             if (result >= 0)
             {
-                result = SafeArrayDestroy(*(long*)handle);
+                result = SafeArrayDestroy((tagSAFEARRAY*)(*(long*)handle));
                 if (result >= 0)
                 {
                     *(long*)handle = 0;
@@ -1163,7 +1129,7 @@ partial class Module1
 
     internal static unsafe int LockSafeArray(ComWrappers.NativeCppRecord126* handle)
     {
-        int result = SafeArrayLock(*(long*)handle);
+        int result = SafeArrayLock((tagSAFEARRAY*)(*(long*)handle));
         return result;
     }
 

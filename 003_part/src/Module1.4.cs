@@ -37,7 +37,7 @@ internal unsafe partial class Module1
 
     internal static void* FreeProfilePoint(CC3dProfilePoint* _Ptr, uint A_0)
     {
-        efe(_Ptr);
+        ReleaseProfilePoint(_Ptr);
         if (0 != (A_0 & (1u << 0)))
         {
             delete(_Ptr);
@@ -61,11 +61,11 @@ internal unsafe partial class Module1
 
     internal static ComWrappers.NativeCppRecord034* AttachDispatch(ComWrappers.NativeCppRecord034* h, IDispatch* lp)
     {
-        ecy((ComWrappers.NativeCppRecord113*)h, lp);
+        AssignUnknownPointer((ComWrappers.NativeCppRecord113*)h, lp);
         return h;
     }
 
-    internal static void ReleaseDispatchHandle(ComWrappers.NativeCppRecord034* h) => ecz((ComWrappers.NativeCppRecord113*)h);
+    internal static void ReleaseDispatchHandle(ComWrappers.NativeCppRecord034* h) => ReleaseComPointerBase((ComWrappers.NativeCppRecord113*)h);
 
     internal static void SwapDispatch(ComWrappers.NativeCppRecord113* h, ComWrappers.NativeCppRecord113* other)
     {
@@ -84,7 +84,7 @@ internal unsafe partial class Module1
     internal static bool IsNotDispatch(ComWrappers.NativeCppRecord113* h, IDispatch* pT)
     {
         bool unnamed;
-        if (!fux(h, pT))
+        if (!IsSameComPointer(h, pT))
         {
             unnamed = true;
         }
@@ -203,22 +203,6 @@ internal unsafe partial class Module1
         return unnamed_0;
     }
 
-    internal static char* GetBstrPointer(_bstr_t* h)
-    {
-        char* unnamed;
-        if (*(void**)h != null)
-        {
-            unnamed = *(char**)GetBstrDataChars(*(_bstr_t.Data_t**)h);
-        }
-        else
-        {
-            unnamed = null;
-        }
-
-        char* unnamed_0 = unnamed;
-        return unnamed_0;
-    }
-
     internal static uint GetBstrLength(_bstr_t* h)
     {
         uint unnamed;
@@ -254,39 +238,39 @@ internal unsafe partial class Module1
     internal static _variant_t* CopyVariant(_variant_t* h, tagVARIANT* varSrc)
     {
         VariantInit((tagVARIANT*)h);
-        edy(VariantCopy((tagVARIANT*)h, varSrc));
+        ThrowIfFailed(VariantCopy((tagVARIANT*)h, varSrc));
         return h;
     }
 
-    internal static void ClearPointCollection(ComWrappers.NativeCppRecord006* h) => fxz((ComWrappers.NativeCppRecord082*)h);
+    internal static void ClearPointCollection(ComWrappers.NativeCppRecord006* h) => ReleaseComPointerBase((ComWrappers.NativeCppRecord082*)h);
 
-    internal static void ClearPoint(ComWrappers.aey* h) => fyd((ComWrappers.NativeCppRecord076*)h);
+    internal static void ClearPoint(ComWrappers.aey* h) => ReleaseComPointerBase((ComWrappers.NativeCppRecord076*)h);
 
-    internal static void ClearPointGroups(ComWrappers.NativeCppRecord003* h) => fyj((ComWrappers.NativeCppRecord079*)h);
+    internal static void ClearPointGroups(ComWrappers.NativeCppRecord003* h) => ReleaseComPointerBase((ComWrappers.NativeCppRecord079*)h);
 
-    internal static void ClearPointGroup(ComWrappers.NativeCppRecord001* h) => fyn((ComWrappers.NativeCppRecord077*)h);
+    internal static void ClearPointGroup(ComWrappers.NativeCppRecord001* h) => ReleaseComPointerBase((ComWrappers.NativeCppRecord077*)h);
 
-    internal static void ClearSurfacePointGroups(ComWrappers.NativeCppRecord026* h) => fys((ComWrappers.NativeCppRecord104*)h);
+    internal static void ClearSurfacePointGroups(ComWrappers.NativeCppRecord026* h) => ReleaseComPointerBase((ComWrappers.NativeCppRecord104*)h);
 
-    internal static void ClearPointGroupQueryBuilder(ComWrappers.NativeCppRecord002* h) => fyw((ComWrappers.NativeCppRecord078*)h);
+    internal static void ClearPointGroupQueryBuilder(ComWrappers.NativeCppRecord002* h) => ReleaseComPointerBase((ComWrappers.NativeCppRecord078*)h);
 
-    internal static void ClearPointStyles(ComWrappers.NativeCppRecord005* h) => fza((ComWrappers.NativeCppRecord081*)h);
+    internal static void ClearPointStyles(ComWrappers.NativeCppRecord005* h) => ReleaseComPointerBase((ComWrappers.NativeCppRecord081*)h);
 
-    internal static void ClearPointStyle(ComWrappers.NativeCppRecord004* h) => fzf((ComWrappers.NativeCppRecord080*)h);
+    internal static void ClearPointStyle(ComWrappers.NativeCppRecord004* h) => ReleaseComPointerBase((ComWrappers.NativeCppRecord080*)h);
 
-    internal static void ClearLabelStyles(ComWrappers.aff* h) => fzk((ComWrappers.NativeCppRecord075*)h);
+    internal static void ClearLabelStyles(ComWrappers.aff* h) => ReleaseComPointerBase((ComWrappers.NativeCppRecord075*)h);
 
-    internal static void ClearLabelStyle(ComWrappers.afg* h) => fzp((ComWrappers.NativeCppRecord073*)h);
+    internal static void ClearLabelStyle(ComWrappers.afg* h) => ReleaseComPointerBase((ComWrappers.NativeCppRecord073*)h);
 
-    internal static void ClearLabelStyleProperties(ComWrappers.afh* h) => fzu((ComWrappers.NativeCppRecord074*)h);
+    internal static void ClearLabelStyleProperties(ComWrappers.afh* h) => ReleaseComPointerBase((ComWrappers.NativeCppRecord074*)h);
 
-    internal static void ClearPropertyBoolean(ComWrappers.NativeCppRecord016* h) => fzz((ComWrappers.NativeCppRecord094*)h);
+    internal static void ClearPropertyBoolean(ComWrappers.NativeCppRecord016* h) => ReleaseComPointerBase((ComWrappers.NativeCppRecord094*)h);
 
-    internal static void ClearSurfaceBoundaries(ComWrappers.NativeCppRecord022* h) => gad((ComWrappers.NativeCppRecord100*)h);
+    internal static void ClearSurfaceBoundaries(ComWrappers.NativeCppRecord022* h) => ReleaseComPointerBase((ComWrappers.NativeCppRecord100*)h);
 
-    internal static void ClearSurfaceBoundary(ComWrappers.NativeCppRecord023* h) => gai((ComWrappers.NativeCppRecord101*)h);
+    internal static void ClearSurfaceBoundary(ComWrappers.NativeCppRecord023* h) => ReleaseComPointerBase((ComWrappers.NativeCppRecord101*)h);
 
-    internal static void ClearAcadEntity(ComWrappers.afl* h) => gao((ComWrappers.NativeCppRecord043*)h);
+    internal static void ClearAcadEntity(ComWrappers.afl* h) => ReleaseComPointerBase((ComWrappers.NativeCppRecord043*)h);
 
     internal static void ClearTreeHandle(std.afm* h) => gav((std.ahd*)h);
 
@@ -304,9 +288,9 @@ internal unsafe partial class Module1
         return unnamed;
     }
 
-    internal static void ClearSurfaceBreaklines(ComWrappers.NativeCppRecord025* h) => gbf((ComWrappers.NativeCppRecord103*)h);
+    internal static void ClearSurfaceBreaklines(ComWrappers.NativeCppRecord025* h) => ReleaseComPointerBase((ComWrappers.NativeCppRecord103*)h);
 
-    internal static void ClearSurfaceBreakline(ComWrappers.NativeCppRecord024* h) => gbk((ComWrappers.NativeCppRecord102*)h);
+    internal static void ClearSurfaceBreakline(ComWrappers.NativeCppRecord024* h) => ReleaseComPointerBase((ComWrappers.NativeCppRecord102*)h);
 
     internal static void ResetStringBuffer(std.gn* h) => gbs(h, true, 0u);
 
@@ -352,7 +336,7 @@ internal unsafe partial class Module1
 
     internal static ComWrappers.NativeCppRecord034* GetSafeArrayElement(ComWrappers.NativeCppRecord122* h, int nIndex)
     {
-        ComWrappers.NativeCppRecord034* unnamed = gca(h, nIndex);
+        ComWrappers.NativeCppRecord034* unnamed = (ComWrappers.NativeCppRecord034*)mpy((ATL.mq*)h, nIndex);
         return unnamed;
     }
 
@@ -401,10 +385,10 @@ internal unsafe partial class Module1
     internal static ComWrappers.NativeCppRecord124* InitSafeArrayFrom(ComWrappers.NativeCppRecord124* h, tagSAFEARRAY* psaSrc)
     {
         *(void**)h = null;
-        int hr = gcf(h, psaSrc);
+        int hr = mpt((ATL.SafeArrayHandle*)h, psaSrc);
         if (hr < 0)
         {
-            eai(hr);
+            ThrowIfFailedHResult(hr);
         }
 
         ComWrappers.NativeCppRecord124* unnamed = h;
@@ -891,7 +875,7 @@ internal unsafe partial class Module1
 
     internal static char* AllocateStringBuffer(std.la* h, ulong _Count)
     {
-        char* unnamed = gfu(_Count, (void*)0);
+        char* unnamed = (char*)AllocateBytes(_Count * 2ul, (sbyte*)0);
         return unnamed;
     }
 
@@ -1258,7 +1242,7 @@ internal unsafe partial class Module1
         return unnamed;
     }
 
-    internal static void FreeTreeNodes(std.aie* h, std.ahr* _Ptr, ulong _Count) => gez((std.aig*)h, _Ptr, _Count);
+    internal static void FreeTreeNodes(std.aie* h, std.ahr* _Ptr, ulong _Count) => DeallocateBytes(_Ptr, _Count * 64ul);
 
     internal static std.ahr* LeftmostTreeNode(std.ahr* _Pnode)
     {

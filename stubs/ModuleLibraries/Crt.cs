@@ -1,0 +1,71 @@
+// Stand-in for the parts of the C++/CLI runtime support that the module links and that neither piece of the
+// module holds: the module's atexit list and its lock, and the array construction helpers.
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+internal unsafe partial class Module1
+{
+	// The module-wide atexit list: its start, its end and its capacity in entries.
+	[FixedAddressValueType]
+	internal static delegate*<void>* kcg;
+
+	[FixedAddressValueType]
+	internal static delegate*<void>* kck;
+
+	[FixedAddressValueType]
+	internal static ulong kch;
+
+	// The lock around the atexit lists: a GC handle to the lock object and the depth it is held to.
+	[FixedAddressValueType]
+	internal static void* kci;
+
+	[FixedAddressValueType]
+	internal static int kcj;
+
+	internal static void ncr(object value)
+	{
+		kci = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
+	}
+
+	internal static object ncs()
+	{
+		return kci == null ? null : GCHandle.FromIntPtr(new IntPtr(kci)).Target;
+	}
+
+	internal static void nct()
+	{
+		if (kci != null)
+		{
+			GCHandle.FromIntPtr(new IntPtr(kci)).Free();
+			kci = null;
+		}
+	}
+
+	// Runs the destructor on each of count elements of size bytes, the last one first.
+	internal static void __ehvec_dtor(void* ptr, ulong size, ulong count, delegate*<void*, void> destructor)
+	{
+		for (ulong i = count; i > 0uL; i--)
+		{
+			destructor((byte*)ptr + (i - 1uL) * size);
+		}
+	}
+
+	// Runs the constructor on each of count elements; if one throws, those already built are destroyed.
+	internal static void __ehvec_ctor(void* ptr, ulong size, ulong count, delegate*<void*, void> constructor, delegate*<void*, void> destructor)
+	{
+		ulong built = 0uL;
+		try
+		{
+			for (; built < count; built++)
+			{
+				constructor((byte*)ptr + built * size);
+			}
+		}
+		catch
+		{
+			__ehvec_dtor(ptr, size, built, destructor);
+			throw;
+		}
+	}
+}
