@@ -16,6 +16,42 @@ internal unsafe partial class Module1
 	internal static double ccr, cbo, cch, ccv, cbx, cbn, cce, cco, cca;
 	internal static double dcw, dca, dco, dcy, dcf, dbz, dcn, dcu, dci;
 
+	// The module's start, as its C++/CLI module constructor: the atexit lists, the constant initializers, and
+	// the resolver that finds MimeRo.dll where the plug-in is installed.
+	static Module1()
+	{
+		_initatexit_m();
+		_initatexit_app_domain();
+		ScaleAuxToAsv();
+		ConvertAuxToDegrees();
+		ScaleAuxToQuarter();
+		ScaleAuxToHalf();
+		ScaleAuxToThreeQuarters();
+		CopyAuxToAoa();
+		ScaleAuxByOneAndHalf();
+		CopyApuToAst();
+		ComputeAqjFromApu();
+		UpdateFourTimesBase();
+		UpdateDegreeFactor();
+		UpdateQuarterBase();
+		UpdateHalfBase();
+		UpdateThreeQuarterBase();
+		UpdateBaseValue();
+		UpdateOneAndHalfBase();
+		UpdateCopyBase();
+		UpdateFullTurnRatio();
+		SetQuadrupleBase();
+		SetDegreeScale();
+		SetQuarterBase();
+		SetHalfBase();
+		SetThreeQuarterBase();
+		SetUnitBase();
+		SetOneAndHalfBase();
+		AssignAlternateCircle();
+		SetInverseCircle();
+		AppDomain.CurrentDomain.AssemblyResolve += ResolveCivil3dAssembly;
+	}
+
 	// The name a surface's default boundary is given.
 	internal static char* BOUNDARY_NAME = (char*)Marshal.StringToHGlobalUni("Boundary");
 

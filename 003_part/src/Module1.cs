@@ -39,12 +39,13 @@ internal partial class Module1
 	/// <summary>
 	/// This and __onexitend_app_domain are pointers into a table of parameterless function
 	/// pointers. Their fixed addresses let native code read and update both ends in place.
+	/// They are held untyped: Mono cannot load a static field of function-pointer type.
 	/// </summary>
 	[FixedAddressValueType]
-	internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+	internal static unsafe void* __onexitbegin_app_domain;
 
 	[FixedAddressValueType]
-	internal static unsafe delegate*<void>* __onexitend_app_domain;
+	internal static unsafe void* __onexitend_app_domain;
 
 	[FixedAddressValueType]
 	internal static int SlotIndex;
@@ -232,6 +233,7 @@ internal partial class Module1
 	/// the return value comes back as declared. A negative int is not turned into a managed
 	/// exception.
 	/// </summary>
+	[DllImport("comsupp.dll", CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void _com_issue_error(int hr);

@@ -6,12 +6,13 @@ using System.Runtime.InteropServices;
 
 internal unsafe partial class Module1
 {
-	// The module-wide atexit list: its start, its end and its capacity in entries.
+	// The module-wide atexit list: its start, its end and its capacity in entries. The table of function
+	// pointers is held untyped: Mono cannot load a static field of function-pointer type.
 	[FixedAddressValueType]
-	internal static delegate*<void>* kcg;
+	internal static void* kcg;
 
 	[FixedAddressValueType]
-	internal static delegate*<void>* kck;
+	internal static void* kck;
 
 	[FixedAddressValueType]
 	internal static ulong kch;
