@@ -1,7 +1,8 @@
 // The start: does the host's part and no more. Opens a stand-in drawing, loads MimeRo.dll as Civil 3D
 // does on NETLOAD, then calls one engine method a line from standard input, and prints the drawing.
 //   Example DRAWING < CALLS     a call line: METHOD ARG ...  ("quoted" for names with spaces)
-// A call that returns an object keeps it; a following line may call that object's public method.
+// The engine is held as the module's native half holds it, in the module's engine wrapper; a corridor that
+// GetCorridor returns is held in the module's corridor wrapper, and a following line may call its Rebuild.
 using System;
 using System.Globalization;
 using System.IO;
@@ -10,8 +11,9 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using Autodesk.AutoCAD.ApplicationServices.Core;
 using Autodesk.AutoCAD.Runtime;
+using MimeRo;
 
-static class Program
+unsafe static class Program
 {
 	static int Main(string[] args)
 	{
@@ -27,12 +29,19 @@ static class Program
 		var app = engine as IExtensionApplication;
 		app?.Initialize();
 
-		object kept = null;
+		var engineWrapper = (Civil3dNetEngineWrapperPrivate*)Module1.AllocateMemory(8uL);
+		Module1.InitEngineWrapper(engineWrapper);
+		Module1.SetEngineHandleTarget((EngineHandle*)engineWrapper, (Civil3dNetEngine)engine);
+		var corridorWrapper = (CorridorNetWrapperPrivate*)Module1.AllocateMemory(8uL);
+		Module1.ResetCorridorNetWrapper(corridorWrapper);
+
 		string line;
 		while ((line = Console.In.ReadLine()) != null) {
 			string[] words = Regex.Matches(line, "\"[^\"]*\"|\\S+").Cast<Match>().Select(m => m.Value.Trim('"')).ToArray();
 			if (words.Length == 0 || words[0].StartsWith("#")) continue;
-			object target = FindMethod(engine, words) != null ? engine : kept;
+			object target = Module1.GetEngineHandleTarget((EngineHandle*)engineWrapper);
+			if (FindMethod(target, words) == null)
+				target = Module1.GetCorridorNet((amd*)corridorWrapper);
 			MethodInfo method = target == null ? null : FindMethod(target, words);
 			if (method == null) {
 				Console.Error.WriteLine("no such call: " + line);
@@ -42,8 +51,12 @@ static class Program
 			object[] values = ps.Select((p, i) => Convert.ChangeType(words[i + 1], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
 			Console.WriteLine("> " + line);
 			object result = method.Invoke(target, values);
-			if (result != null) kept = result;
+			if (result is CorridorNet corridor)
+				Module1.SetCorridorNet((amd*)corridorWrapper, corridor);
 		}
+
+		Module1.DisposeCorridorWrapper(corridorWrapper, 1u);
+		Module1.DeleteEngineWrapper(engineWrapper, 1u);
 
 		app?.Terminate();
 		Application.DocumentManager.MdiActiveDocument.Database.Write(Console.Out);

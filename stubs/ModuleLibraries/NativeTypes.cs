@@ -34,8 +34,8 @@ namespace ATL
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CAtlReleaseManagedClassFactories { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CAtlStringMgr { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CComBSTR { }
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CComCriticalSection { }
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CComVariant { }
+	[StructLayout(LayoutKind.Sequential, Size = 40)] internal struct CComCriticalSection { }
+	[StructLayout(LayoutKind.Sequential, Size = 24)] internal struct CComVariant { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CFileTimeSpan { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CHandle { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CivilDatabaseRef { }
