@@ -55,11 +55,89 @@ internal unsafe partial class Module1
 	// The name a surface's default boundary is given.
 	internal static char* BOUNDARY_NAME = (char*)Marshal.StringToHGlobalUni("Boundary");
 
-	// CCivil3dSurface's add-boundary.
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
+	// The entry at a slot of a COM object's vtable; IUnknown and IDispatch take the first seven.
+	internal static void* VTableSlot(void* p, int slot) => (*(void***)p)[slot];
+
+	// CCivil3dSurface's add-boundary: the curves, each from its start, with the last one's end, make one 3D
+	// polyline in the surface's drawing, which the surface's boundaries take as one outer boundary, under the
+	// name given or, for the default one, under BOUNDARY_NAME. A CCivil3dSurface holds its TIN surface after
+	// its 8-byte base; a CC3dCurve is its start and end point. Returns whether every call succeeded.
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool fxe(CCivil3dSurface* __that, CC3dCurve* aBoundary, int num, [MarshalAs(UnmanagedType.U1)] bool bNamed, char* strName, [MarshalAs(UnmanagedType.U1)] bool bDefault);
+	internal static bool fxe(CCivil3dSurface* __that, CC3dCurve* aBoundary, int num, [MarshalAs(UnmanagedType.U1)] bool bNamed, char* strName, [MarshalAs(UnmanagedType.U1)] bool bDefault)
+	{
+		IAeccTinSurface* surface = GetTinSurface((ComWrappers.NativeCppRecord109*)((byte*)__that + 8));
+		if (surface == null || aBoundary == null || num <= 0)
+		{
+			return false;
+		}
+
+		ComWrappers.NativeCppRecord124 points = default;
+		tagSAFEARRAYBOUND bound;
+		*(uint*)&bound = (uint)(3 * (num + 1));
+		*((int*)&bound + 1) = 0;
+		int hr = CreateSafeArray(&points, &bound, 1u);
+		for (int i = 0; hr >= 0 && i <= num; i++)
+		{
+			double* vertex = i < num ? (double*)(aBoundary + i) : (double*)((byte*)(aBoundary + num - 1) + sizeof(CC3dPoint));
+			for (int k = 0; k < 3; k++)
+			{
+				*GetSafeArrayDoubleAt(&points, 3 * i + k) = vertex[k];
+			}
+		}
+
+		tagVARIANT vertices = default;
+		*(ushort*)&vertices = 0x2005;
+		*(tagSAFEARRAY**)((byte*)&vertices + 8) = GetSafeArrayPointer(&points);
+		CComBSTR name;
+		InitBstrFromChars(&name, bDefault ? BOUNDARY_NAME : strName);
+		ComWrappers.NativeCppRecord022 boundaries;
+		ResetSurfaceBoundariesHandle(&boundaries);
+		ComWrappers.AcadDatabaseHandle database;
+		ResetAcadDatabaseHandle(&database);
+		DispatchHandle modelSpace;
+		InitDispatchHandle(&modelSpace, 0);
+		ComWrappers.afl entity;
+		ResetAcadEntityHandle(&entity);
+		ComWrappers.NativeCppRecord023 boundary;
+		ResetSurfaceBoundaryHandle(&boundary);
+
+		if (hr >= 0)
+		{
+			hr = ((delegate* unmanaged[Stdcall]<void*, IAeccSurfaceBoundaries**, int>)VTableSlot(surface, 8))(surface, AsSurfaceBoundariesPointer((ComWrappers.NativeCppRecord100*)&boundaries));
+		}
+
+		if (hr >= 0)
+		{
+			hr = ((delegate* unmanaged[Stdcall]<void*, IAcadDatabase**, int>)VTableSlot(surface, 7))(surface, GetAcadDatabasePointerRef((ComWrappers.NativeCppRecord041*)&database));
+		}
+
+		if (hr >= 0)
+		{
+			void* db = *(void**)&database;
+			hr = ((delegate* unmanaged[Stdcall]<void*, void**, int>)VTableSlot(db, 7))(db, (void**)&modelSpace);
+		}
+
+		if (hr >= 0)
+		{
+			void* ms = *(void**)&modelSpace;
+			hr = ((delegate* unmanaged[Stdcall]<void*, tagVARIANT*, IAcadEntity**, int>)VTableSlot(ms, 7))(ms, &vertices, AsAcadEntityPointer((ComWrappers.NativeCppRecord043*)&entity));
+		}
+
+		if (hr >= 0)
+		{
+			void* all = *(void**)&boundaries;
+			hr = ((delegate* unmanaged[Stdcall]<void*, IAcadEntity*, char*, int, short, double, IAeccSurfaceBoundary**, int>)VTableSlot(all, 7))(all, GetAcadEntity((ComWrappers.NativeCppRecord043*)&entity), GetBstrValue(&name), 1, 0, 0.0, AsSurfaceBoundaryPointer((ComWrappers.NativeCppRecord101*)&boundary));
+		}
+
+		ClearSurfaceBoundary(&boundary);
+		ClearAcadEntity(&entity);
+		ReleaseDispatchHandle(&modelSpace);
+		ReleaseAcadDatabaseHandle(&database);
+		ClearSurfaceBoundaries(&boundaries);
+		FreeBstr(&name);
+		DiscardSafeArray(&points);
+		return hr >= 0;
+	}
 
 	[DllImport("msvcp140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]

@@ -14,11 +14,11 @@ namespace b
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct amd { }
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct AppDomainGCHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct AppDomainHandle { }
-[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CC3dCurve { }
+[StructLayout(LayoutKind.Sequential, Size = 64)] internal struct CC3dCurve { }
 [StructLayout(LayoutKind.Sequential, Size = 32)] internal struct CC3dPoint { }
 [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct CC3dProfilePoint { }
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CCivil3dObject { }
-[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CCivil3dSurface { }
+[StructLayout(LayoutKind.Sequential, Size = 16)] internal struct CCivil3dSurface { }
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CGrAcadGraphicsContext { }
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CGrArc { }
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CGrColor { }
