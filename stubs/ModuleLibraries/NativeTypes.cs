@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 internal struct _bstr_t
 {
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct Data_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 24)] internal struct Data_t { }
 }
 namespace ATL
 {
