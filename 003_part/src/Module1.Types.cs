@@ -1,4 +1,4 @@
-// The module's own native types, in the decompiler's form: used behind pointers, declared with their size.
+// The module's own native types: used behind pointers, each declared as an opaque block of its size.
 using System.Runtime.InteropServices;
 
 namespace b

@@ -1,6 +1,6 @@
 // Stand-in declarations for the native types of the libraries that the module links (ATL, the C++ standard
 // library, MFC, the C++/CLI support library, the Windows SDK and the COM interfaces of Civil 3D and AutoCAD):
-// the module uses them behind pointers only, so each is declared in the decompiler's form with its size.
+// the module uses them behind pointers only, so each is declared as an opaque block of its size.
 using System.Runtime.InteropServices;
 
 [StructLayout(LayoutKind.Sequential, Size = 8)]
