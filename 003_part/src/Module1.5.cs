@@ -168,10 +168,7 @@ internal unsafe partial class Module1
 			count = *(ulong*)block;
 		}
 
-		for (ulong i = count; i > 0uL; i--)
-		{
-			ReleaseProfilePoint(h + (i - 1uL));
-		}
+		__ehvec_dtor(h, (ulong)sizeof(CC3dProfilePoint), count, (delegate*<void*, void>)(delegate*<CC3dProfilePoint*, void>)&ReleaseProfilePoint);
 
 		if ((flags & 1u) != 0)
 		{
