@@ -12,18 +12,16 @@ namespace MimeRo
 	{
 		private string GetFirstProfileName(string _alignName)
 		{
-			CivilDocument doc = CivilApplication.ActiveDocument;
+			ObjectId aid = GetAlignmentId(_alignName);
+			if (aid.IsNull)
+				return "";
 			try {
 				using (Application.DocumentManager.MdiActiveDocument.LockDocument()) {
 					using (Transaction trans = Application.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction()) {
-						foreach (ObjectId oid in doc.GetAlignmentIds()) {
-							Alignment alignment = trans.GetObject(oid, OpenMode.ForRead) as Alignment;
-							if (alignment.Name == _alignName) {
-								foreach (ObjectId pid in alignment.GetProfileIds()) {
-									Profile profile = trans.GetObject(pid, OpenMode.ForRead) as Profile;
-									return profile.Name;
-								}
-							}
+						Alignment alignment = trans.GetObject(aid, OpenMode.ForRead) as Alignment;
+						foreach (ObjectId pid in alignment.GetProfileIds()) {
+							Profile profile = trans.GetObject(pid, OpenMode.ForRead) as Profile;
+							return profile.Name;
 						}
 					}
 				}
@@ -37,19 +35,17 @@ namespace MimeRo
 
 		private ObjectId GetProfileId(string _alignName, string _profileName)
 		{
-			CivilDocument doc = CivilApplication.ActiveDocument;
+			ObjectId aid = GetAlignmentId(_alignName);
+			if (aid.IsNull)
+				return ObjectId.Null;
 			try {
 				using (Application.DocumentManager.MdiActiveDocument.LockDocument()) {
 					using (Transaction trans = Application.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction()) {
-						foreach (ObjectId oid in doc.GetAlignmentIds()) {
-							Alignment alignment = trans.GetObject(oid, OpenMode.ForRead) as Alignment;
-							if (alignment.Name == _alignName) {
-								foreach (ObjectId pid in alignment.GetProfileIds()) {
-									Profile profile = trans.GetObject(pid, OpenMode.ForRead) as Profile;
-									if (profile.Name == _profileName)
-										return pid;
-								}
-							}
+						Alignment alignment = trans.GetObject(aid, OpenMode.ForRead) as Alignment;
+						foreach (ObjectId pid in alignment.GetProfileIds()) {
+							Profile profile = trans.GetObject(pid, OpenMode.ForRead) as Profile;
+							if (profile.Name == _profileName)
+								return pid;
 						}
 					}
 				}
