@@ -121,6 +121,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 		{
 			IsErased = true;
 			Database.Remove(this);
+			Database.OnUndo(() => { IsErased = false; Database.Objects.Add(ObjectId, this); });
 		}
 	}
 
@@ -131,11 +132,17 @@ namespace Autodesk.AutoCAD.DatabaseServices
 		public Transaction StartTransaction() => new Transaction(database);
 	}
 
-	// Changes go straight into the drawing; a transaction only hands out its objects.
+	// Changes go straight into the drawing, and the open transaction notes how to undo each add and erase.
+	// Disposed without Commit, a transaction undoes its own; committed, it hands them to the one around it.
 	public sealed class Transaction : IDisposable
 	{
-		internal Transaction(Database database) { this.database = database; }
+		internal Transaction(Database database)
+		{
+			this.database = database;
+			database?.OpenTransactions.Add(this);
+		}
 		readonly Database database;
+		internal readonly List<Action> Undo = new List<Action>();
 
 		public DBObject GetObject(ObjectId id, OpenMode mode)
 		{
@@ -144,8 +151,19 @@ namespace Autodesk.AutoCAD.DatabaseServices
 			return obj;
 		}
 
-		public void Commit() { }
-		public void Dispose() { }
+		public void Commit()
+		{
+			database.OpenTransactions.Remove(this);
+			database.OnUndo(Undo.ToArray());
+			Undo.Clear();
+		}
+
+		public void Dispose()
+		{
+			if (database == null || !database.OpenTransactions.Remove(this)) return;
+			for (int i = Undo.Count - 1; i >= 0; i--)
+				Undo[i]();
+		}
 	}
 
 	public sealed partial class Database
@@ -153,12 +171,21 @@ namespace Autodesk.AutoCAD.DatabaseServices
 		long nextHandle = 1;
 		internal readonly Dictionary<ObjectId, DBObject> Objects = new Dictionary<ObjectId, DBObject>();
 		public TransactionManager TransactionManager => new TransactionManager(this);
+		internal readonly List<Transaction> OpenTransactions = new List<Transaction>();
+
+		// Notes undo steps in the innermost open transaction; with none open the change stays.
+		internal void OnUndo(params Action[] steps)
+		{
+			if (OpenTransactions.Count > 0)
+				OpenTransactions[OpenTransactions.Count - 1].Undo.AddRange(steps);
+		}
 
 		internal ObjectId Append(DBObject obj)
 		{
 			obj.ObjectId = new ObjectId(nextHandle++);
 			obj.Database = this;
 			Objects.Add(obj.ObjectId, obj);
+			OnUndo(() => Objects.Remove(obj.ObjectId));
 			return obj.ObjectId;
 		}
 

@@ -266,6 +266,7 @@ namespace Autodesk.Civil.DatabaseServices
 				throw new ArgumentException("Alignment '" + alignmentName + "' has no profile named '" + profileName + "'.");
 			var baseline = new Baseline(corridor.Database) { Name = name, AlignmentId = alignment.ObjectId, ProfileId = profileId, StartStation = alignment.StartingStation, EndStation = alignment.EndingStation };
 			items.Add(baseline);
+			corridor.Database.OnUndo(() => items.Remove(baseline));
 			return baseline;
 		}
 
@@ -299,6 +300,7 @@ namespace Autodesk.Civil.DatabaseServices
 				foreach (SubassemblyLogicalNameType type in sa.Targets)
 					region.targets.Add(new SubassemblyTargetInfo { SubassemblyName = sa.Name, TargetType = type });
 			items.Add(region);
+			db.OnUndo(() => items.Remove(region));
 			return region;
 		}
 
