@@ -158,6 +158,12 @@ public unsafe class ModuleTests
 		*(int*)((byte*)&src + 8) = 42;
 		Assert.Equal(0, Module1.ChangeVariantTypeHr(&v, 5, &src)); // VT_R8
 		Assert.Equal((5, 42.0), (*(ushort*)&v, *(double*)((byte*)&v + 8)));
+		*(double*)((byte*)&v + 8) = 2.75;
+		Module1.ChangeVariantTypeHr(&v, 3, null); // to VT_I4 in place: the nearest integer
+		int nearest = *(int*)((byte*)&v + 8);
+		(*(ushort*)&v, *(double*)((byte*)&v + 8)) = (5, 2.5);
+		Module1.ChangeVariantTypeHr(&v, 3, null); // a half goes to the even one
+		Assert.Equal((3, 2), (nearest, *(int*)((byte*)&v + 8)));
 		Assert.Equal(0, Module1.ChangeVariantTypeHr(&v, 8, &src)); // VT_BSTR
 		Module1.InitVariant(&copy);
 		Module1.CopyAssignVariant(&copy, &v);

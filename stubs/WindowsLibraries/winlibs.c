@@ -4,6 +4,7 @@
  * SAFEARRAY keeps its element type in the 4 bytes before it and its bounds last dimension first.
  * Functions that never return on Windows print what they were given and abort. The C runtime's own
  * functions (memset, memcpy, strlen, sin, cos, ...) are the machine's: this library links them. */
+#include <math.h>
 #include <pthread.h>
 #include <stdint.h>
 #include <stdio.h>
@@ -410,6 +411,8 @@ HRESULT VariantChangeType(VARIANT *dst, const VARIANT *src, uint16_t flags, VART
 	} else {
 		HRESULT hr = to_double(src, &d);
 		if (hr) return hr;
+		/* integer types take the nearest integer, a half to the even one */
+		if (vt != VT_R4 && vt != VT_R8 && vt != VT_DATE && vt != VT_BOOL) d = nearbyint(d);
 		switch (vt) {
 		case VT_I1: if (d < -128 || d > 127) return DISP_E_OVERFLOW; result.u.llVal = (int8_t)d; break;
 		case VT_UI1: if (d < 0 || d > 255) return DISP_E_OVERFLOW; result.u.llVal = (uint8_t)d; break;
