@@ -155,7 +155,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
 		{
 			database.OpenTransactions.Remove(this);
 			database.OnUndo(Undo.ToArray());
-			Undo.Clear();
 		}
 
 		public void Dispose()
