@@ -200,7 +200,7 @@ public class EngineTests
 
 		Assert.Equal("", EditorOutput(() => engine.AddBaseline("Nowhere", "Main", "Edge", "Out", "B", "R", 0, 10, 5)));
 		Assert.Contains("Missing", EditorOutput(() => engine.AddBaseline("Road", "Missing", "Edge", "Out", "B", "R", 0, 10, 5)));
-		Assert.NotEqual("", EditorOutput(() => engine.GetCorridor("Nowhere").Rebuild()));
+		Assert.Equal("", EditorOutput(() => engine.GetCorridor("Nowhere").Rebuild()));
 		Assert.Contains("NoAsm", EditorOutput(() => engine.AddBaseline("Road", "Main", "Edge", "NoAsm", "B2", "R2", 0, 10, 5)));
 		Assert.Contains("NoAsm", EditorOutput(() => engine.AddBaselineForSurface("Road", "Main", "NoAsm", "B3", "R3", 0, 10, "EG", 5)));
 		Assert.Equal(new[] { "B" }, Corridors().Single().Baselines.Select(b => b.Name));

@@ -241,6 +241,12 @@ namespace MimeRo
 						}
 						if (isfound) {
 							Baseline baseline = corridor.Baselines.Add(_baselineName, _fromAlignName, GetFirstProfileName(_fromAlignName));
+
+							if (baseline.StartStation > _startStn)
+								_startStn = baseline.StartStation;
+							if (baseline.EndStation < _endStn)
+								_endStn = baseline.EndStation;
+
 							BaselineRegion region = baseline.BaselineRegions.Add(_baselineRegionName, _assemblyName, _startStn, _endStn);
 
 							double s1 = region.StartStation + 0.01;

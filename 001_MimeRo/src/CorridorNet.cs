@@ -10,10 +10,12 @@ namespace MimeRo
     public class CorridorNet
     {
         Corridor m_corridor;
+        string m_name;
 
         public CorridorNet(string _name)
         {
             CivilDocument civilDoc = Autodesk.Civil.ApplicationServices.CivilApplication.ActiveDocument;
+            m_name = _name;
             try
             {
                 using (var acLockDoc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument())
@@ -50,7 +52,7 @@ namespace MimeRo
                     {
                         Corridor corridor = tr.GetObject(idCorridor, OpenMode.ForWrite) as Corridor;
 
-                        if (corridor.Name == m_corridor.Name)
+                        if (corridor.Name == m_name)
                         {
                             m_corridor = corridor;
                             m_corridor.Rebuild();
