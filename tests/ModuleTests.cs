@@ -83,6 +83,7 @@ public unsafe class ModuleTests
 			Assert.Null(Module1.ResolveCivil3dAssembly(null, mimeRo));
 			File.Copy(typeof(Civil3dNetEngine).Assembly.Location, InstallPath());
 			Assert.Equal("MimeRo", Module1.ResolveCivil3dAssembly(null, mimeRo).GetName().Name);
+			Assert.Null(Module1.ResolveCivil3dAssembly(null, new ResolveEventArgs(typeof(object).Assembly.FullName)));
 		}
 		finally {
 			Environment.CurrentDirectory = old;

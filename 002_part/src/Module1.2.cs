@@ -592,7 +592,7 @@ internal partial class Module1
         for (int i = 0; i < referencedAssemblies.Length; i++)
         {
             assemblyName = referencedAssemblies[i];
-            if (name == assemblyName.FullName.Substring(0, assemblyName.FullName.IndexOf(",")))
+            if (name == "MimeRo" && name == assemblyName.FullName.Substring(0, assemblyName.FullName.IndexOf(",")))
             {
                 path = "C:\\program files\\common files\\Evvavio Solutions\\TsCivil3d\\3.0\\MimeRo.dll";
                 break;
