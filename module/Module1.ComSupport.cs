@@ -70,9 +70,9 @@ internal unsafe partial class Module1
 	internal static int InitializeCriticalSectionHr(ATL.CComCriticalSection* h)
 	{
 		int result = 0;
-		// InitCriticalSectionEx returns 0 on failure. GetLastError is read straight after it,
+		// InitializeCriticalSectionEx returns 0 on failure. GetLastError is read straight after it,
 		// before any other call can overwrite the thread's last error.
-		if (InitCriticalSectionEx((_RTL_CRITICAL_SECTION*)h, 0u, 0u) == 0)
+		if (InitializeCriticalSectionEx((_RTL_CRITICAL_SECTION*)h, 0u, 0u) == 0)
 		{
 			result = HRESULT_FROM_WIN32((uint)GetLastError());
 		}
