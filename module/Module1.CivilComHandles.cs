@@ -62,7 +62,7 @@ partial class Module1
 
     internal static unsafe void ConstructPointerAt(std.Allocator* _Al, sbyte** _Ptr, sbyte** _V0)
     {
-        eqh(_Al, _Ptr, CopyPointerRef(_V0));
+        ConstructCharPointer(_Al, _Ptr, CopyPointerRef(_V0));
     }
 
     internal static unsafe void DestroyPointerAt(std.Allocator* _Al, sbyte** _Ptr)
@@ -352,7 +352,7 @@ partial class Module1
 
     internal static unsafe void ClearContainer(std.Container* container)
     {
-        faw((std.VectorBase*)container);
+        TidyTree((std.VectorBase*)container);
     }
 
     internal static unsafe void ReleaseTinSurfaceHandle(ComWrappers.TinSurfaceHandle* handle)
@@ -469,13 +469,13 @@ partial class Module1
 
     internal static unsafe sbyte* GetVectorData(std.Vector* vector)
     {
-        sbyte* result = enq((std.VectorProxy*)vector);
+        sbyte* result = NarrowStringChars((std.VectorProxy*)vector);
         return result;
     }
 
     internal static unsafe void ResizeVector(std.Vector* vector, ulong _Newsize)
     {
-        fal(vector, _Newsize, (sbyte)0);
+        ResizeNarrowString(vector, _Newsize, (sbyte)0);
     }
 
     internal static unsafe ComWrappers.ApplicationHolder* SetApplicationHandle(ComWrappers.ApplicationHolder* holder, IAeccApplication* lp)
@@ -790,7 +790,7 @@ partial class Module1
 
     internal static unsafe void ClearDeque(std.Deque* deque)
     {
-        fgd(deque);
+        TidyStringVector(deque);
     }
 
     internal static unsafe ComWrappers.StringRef* GetDequeItemAt(std.Deque* deque, ulong _Pos)
@@ -801,7 +801,7 @@ partial class Module1
 
     internal static unsafe void ClearPointerVector(std.PointerVector* vector)
     {
-        fgk(vector);
+        TidyPointerVector(vector);
     }
 
     internal static unsafe long* GetPointerVectorItemAt(std.PointerVector* vector, ulong _Pos)
@@ -1092,7 +1092,7 @@ partial class Module1
 
     internal static unsafe void DestroyAllocatorBase(std.AllocatorBase* allocator)
     {
-        fhf(allocator, *(long*)allocator);
+        EraseTreeHead(allocator, *(long*)allocator);
     }
 
     internal static unsafe std.AllocatorValue* AssignAllocatorPointer(std.AllocatorBase* allocator, std.AllocatorValue* value)

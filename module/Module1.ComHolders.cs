@@ -499,7 +499,7 @@ internal partial class Module1
     {
         int s;
         // Equal only when both the category (by address) and the integer value match.
-        if (CategoriesEqual(egi(h), egi(_Right)) && GetConditionValue(h) == GetConditionValue(_Right))
+        if (CategoriesEqual(ConditionCategory(h), ConditionCategory(_Right)) && GetConditionValue(h) == GetConditionValue(_Right))
         {
             s = 1;
         }
@@ -513,7 +513,7 @@ internal partial class Module1
 
     internal static unsafe std.error_condition* MakeErrorCondition(std.error_category* h, std.error_condition* s, int _Errval)
     {
-        egg(s, _Errval, h);
+        InitErrorCondition(s, _Errval, h);
         std.error_condition* t = s;
         return t;
     }
@@ -523,7 +523,7 @@ internal partial class Module1
     {
         int s;
         // Matches only when _Code's category is h itself and its value equals _Errval.
-        if (CategoriesEqual(h, egf(_Code)) && GetErrorCodeValue(_Code) == _Errval)
+        if (CategoriesEqual(h, ErrorCodeCategory(_Code)) && GetErrorCodeValue(_Code) == _Errval)
         {
             s = 1;
         }
@@ -542,7 +542,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyGenericCategory(std._Generic_error_category* h)
     {
-        egb((std.error_category*)(h));
+        DestroyErrorCategory((std.error_category*)(h));
     }
 
     internal static unsafe void DestroyIostreamCategory(std._Iostream_error_category* h)
@@ -559,12 +559,12 @@ internal partial class Module1
         std.error_condition* t;
         if ((void*)(AllocateNarrowString(_Errval)) != null)
         {
-            egg(s, _Errval, ehe());
+            InitErrorCondition(s, _Errval, generic_category());
             t = s;
         }
         else
         {
-            egg(s, _Errval, ehf());
+            InitErrorCondition(s, _Errval, system_category());
             t = s;
         }
         return t;
@@ -763,7 +763,7 @@ internal partial class Module1
 
     internal static unsafe void ResetStdString(std.Vector* h)
     {
-        enm(h, true, 0ul);
+        TidyNarrowString(h, true, 0ul);
     }
 
     /// <summary>
@@ -967,7 +967,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe double* GetSafeArrayDoubleAt(NativeCppRecord124* h, int nIndex)
     {
-        double* s = enz(h, nIndex);
+        double* s = GetSafeArrayDouble(h, nIndex);
         return s;
     }
 
@@ -1308,7 +1308,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.Vector* AssignStdStringFromChars(std.Vector* h, sbyte* _Ptr)
     {
-        std.Vector* s = enk(h, _Ptr, CStringLength(_Ptr));
+        std.Vector* s = AssignNarrowChars(h, _Ptr, CStringLength(_Ptr));
         return s;
     }
 
@@ -1319,7 +1319,7 @@ internal partial class Module1
 
     internal static unsafe std.kt* AssignStdAllocatorBase(std.kt* h, std.Allocator* A_0)
     {
-        epa((std.VectorProxy*)(h));
+        InitNarrowString((std.VectorProxy*)(h));
         return h;
     }
 

@@ -104,7 +104,7 @@ internal partial class Module1
     internal static unsafe ATL.SafeArrayHandle* InitSafeArrayHandle(ATL.SafeArrayHandle* h, tagSAFEARRAY* psaSrc)
     {
         *(long*)h = 0L;
-        int num = mpt(h, psaSrc);
+        int num = CopySafeArrayFrom(h, psaSrc);
         if (num < 0)
         {
             ThrowIfFailedHResult(num);
@@ -166,7 +166,7 @@ internal partial class Module1
     [System.Security.SecurityCritical]
     internal static unsafe ATL.NativeSlot047* GetSafeArrayElement(ATL.mq* h, int nIndex)
     {
-        ATL.NativeSlot047* result = mpy(h, nIndex);
+        ATL.NativeSlot047* result = GetSafeArrayPointerItem(h, nIndex);
         return result;
     }
     [System.Security.SecurityCritical]
@@ -258,7 +258,7 @@ internal partial class Module1
     [System.Security.SecurityCritical]
     internal static unsafe std.ahe* ResetStdAheHandle(std.ahe* h)
     {
-        mqq((std.akf*)h);
+        ResetNodePointer((std.akf*)h);
         std.ahe* result = h;
         return result;
     }
@@ -307,7 +307,7 @@ internal partial class Module1
     [System.Security.SecurityCritical]
     internal static unsafe std.ahe* InsertKeyValueNode(std.aig* h, std.ahe* n, CC3dPoint* _Keyval)
     {
-        InsertNodeIntoList(n, msf(h, _Keyval), PassThroughAjv(GetListHeadAlt((std.ajw*)h)));
+        InsertNodeIntoList(n, FindPointNode(h, _Keyval), PassThroughAjv(GetListHeadAlt((std.ajw*)h)));
         std.ahe* result = n;
         return result;
     }
@@ -315,7 +315,7 @@ internal partial class Module1
     [System.Security.SecurityCritical]
     internal static unsafe std.aig* AssignComparerHelper(std.aig* h, CPointLessThanByXYHelper* _Parg)
     {
-        mqt((std.ajw*)h, _Parg);
+        ConstructTree((std.ajw*)h, _Parg);
         return h;
     }
     [System.Diagnostics.DebuggerStepThrough]
@@ -488,7 +488,7 @@ internal partial class Module1
     internal static unsafe char* GetStringPointer(std.ny* h)
     {
         char* ptr = (char*)h;
-        if (mrb(h))
+        if (IsLargeWideString(h))
         {
             ptr = PassThroughChar((char*)*(long*)h);
         }
@@ -530,7 +530,7 @@ internal partial class Module1
     [System.Security.SecurityCritical]
     internal static unsafe std.mi* AssignFromCString(std.mi* h, char* _Ptr)
     {
-        std.mi* result = mqh(h, _Ptr, miq(GetWideStringLength(_Ptr)));
+        std.mi* result = AssignWideChars(h, _Ptr, ConvertSize(GetWideStringLength(_Ptr)));
         return result;
     }
     [System.Diagnostics.DebuggerStepThrough]
@@ -593,7 +593,7 @@ internal partial class Module1
     [System.Security.SecurityCritical]
     internal static unsafe void ClearNodeList(std.ajw* h, std.aju* _Pnode)
     {
-        msm(GetNodeHeadMarker(h), _Pnode);
+        FreeTreeNode(GetNodeHeadMarker(h), _Pnode);
     }
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
@@ -642,7 +642,7 @@ internal partial class Module1
     internal static unsafe char* GetStringPointerAlt(std.ny* h)
     {
         char* ptr = (char*)h;
-        if (mrb(h))
+        if (IsLargeWideString(h))
         {
             ptr = PassThroughChar((char*)*(long*)h);
         }
@@ -708,7 +708,7 @@ internal partial class Module1
     [System.Security.SecurityCritical]
     internal static unsafe void SetListHeadSize(std.ajw* h)
     {
-        *(long*)GetListHeadAlt(h) = mrs(h);
+        *(long*)GetListHeadAlt(h) = BuyTreeHead(h);
     }
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
@@ -778,7 +778,7 @@ internal partial class Module1
     {
         CC3dPoint* _Arg = _Val;
         std._Not_a_node_tag _Wrapped_alloc_value_tag;
-        mta(h, n, false, PassThroughCC3dPointB(_Arg), _Wrapped_alloc_value_tag);
+        InitTempTreeNode(h, n, false, PassThroughCC3dPointB(_Arg), _Wrapped_alloc_value_tag);
         std.aku* result = n;
         return result;
     }
@@ -787,7 +787,7 @@ internal partial class Module1
     internal static long CountRange(std.ahe _First, std.ahe _Last)
     {
         std.input_iterator_tag _Random_it_st;
-        long result = mtb(_First, _Last, _Random_it_st);
+        long result = CountTreeRange(_First, _Last, _Random_it_st);
         return result;
     }
     [System.Diagnostics.DebuggerStepThrough]
@@ -796,7 +796,7 @@ internal partial class Module1
     {
         ulong* _Arg = _Val;
         std._Not_a_node_tag _Wrapped_alloc_value_tag;
-        mtd(h, n, false, PassThroughUlongPtr(_Arg), _Wrapped_alloc_value_tag);
+        InitTempTreeNode(h, n, false, PassThroughUlongPtr(_Arg), _Wrapped_alloc_value_tag);
         std.akv* result = n;
         return result;
     }
@@ -829,7 +829,7 @@ internal partial class Module1
     internal static unsafe std.nu* ResetStdNuWithZero(std.nu* h, std._Zero_then_variadic_args_t A_0)
     {
         PassThroughOe((std.oe*)h);
-        msv((std.ny*)h);
+        InitWideString((std.ny*)h);
         return h;
     }
     [System.Diagnostics.DebuggerStepThrough]
@@ -905,7 +905,7 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool CompareCC3dPoints(std.aig* h, CC3dPoint* _Left, CC3dPoint* _Right)
     {
-        bool result = mkd(GetPointLessHelperFromAjw((std.ajw*)h), _Left, _Right);
+        bool result = IsPointLessByXY(GetPointLessHelperFromAjw((std.ajw*)h), _Left, _Right);
         return result;
     }
     [System.Diagnostics.DebuggerStepThrough]
@@ -954,7 +954,7 @@ internal partial class Module1
     internal static unsafe std.nu* ConstructOneThenVariadicAlt(std.nu* h, std._One_then_variadic_args_t __unnamed000, std.oe* _Val1)
     {
         PassThroughOeAlt(_Val1);
-        msv((std.ny*)h);
+        InitWideString((std.ny*)h);
         return h;
     }
     [System.Security.SecurityCritical]
@@ -981,7 +981,7 @@ internal partial class Module1
     internal static unsafe std.ake* ResetAkeHandle(std.ake* h, std._Zero_then_variadic_args_t A_0)
     {
         PassThroughAkm((std.akm*)h);
-        mtm((std.ajv*)h);
+        ResetTreeValue((std.ajv*)h);
         return h;
     }
     [System.Security.SecurityCritical]
@@ -995,7 +995,7 @@ internal partial class Module1
     [System.Security.SecurityCritical]
     internal static unsafe std.ahe* ClearStdAheAlt(std.ahe* h)
     {
-        mqq((std.akf*)h);
+        ResetNodePointer((std.akf*)h);
         std.ahe* result = h;
         return result;
     }
@@ -1014,7 +1014,7 @@ internal partial class Module1
     [System.Security.SecurityCritical]
     internal static unsafe std.aaq* ClearStdAap(std.aaq* h)
     {
-        mtm((std.adq*)h);
+        ResetTreeValue((std.adq*)h);
         std.aaq* result = h;
         return result;
     }
@@ -1120,7 +1120,7 @@ internal partial class Module1
     internal static unsafe std.aju* CreateNodeFromCC3dPoint(std.aig* h, std._Not_a_node_tag __unnamed000, CC3dPoint* _Val)
     {
         CC3dPoint* _Arg = _Val;
-        std.aju* result = muq((std.ajw*)h, PassThroughCC3dPointC(_Arg));
+        std.aju* result = BuyTreeNode((std.ajw*)h, PassThroughCC3dPointC(_Arg));
         return result;
     }
     [System.Diagnostics.DebuggerStepThrough]
@@ -1149,7 +1149,7 @@ internal partial class Module1
     internal static unsafe std.adp* CreateUlongNodeFromAar(std.aar* h, std._Not_a_node_tag __unnamed000, ulong* _Val)
     {
         ulong* _Arg = _Val;
-        std.adp* result = mur((std.adg*)h, PassThroughUlongAlt(_Arg));
+        std.adp* result = BuyTreeNode((std.adg*)h, PassThroughUlongAlt(_Arg));
         return result;
     }
     [System.Diagnostics.DebuggerStepThrough]
@@ -1170,14 +1170,14 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe void InsertNodeAlt(std.ajw* h, std.aju* _Pnode)
     {
-        msm(GetNodeHeadMarker(h), _Pnode);
+        FreeTreeNode(GetNodeHeadMarker(h), _Pnode);
     }
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe void ConstructCC3dNode(std.akm* __unnamed000, CC3dPoint* _Ptr, CC3dPoint* _Val)
     {
         CC3dPoint* _Arg = _Val;
-        knv((CC3dPoint*)PlacementNew(32uL, _Ptr), PassThroughCC3dPointC(_Arg));
+        CopyPointMembers((CC3dPoint*)PlacementNew(32uL, _Ptr), PassThroughCC3dPointC(_Arg));
     }
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
@@ -1287,9 +1287,9 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe System.ValueType GetStoredHandleValue()
     {
-        if (kci != null)
+        if (LockObjectHandle != null)
         {
-            nint _Val = new System.IntPtr(kci);
+            nint _Val = new System.IntPtr(LockObjectHandle);
             return (System.ValueType)System.Runtime.InteropServices.GCHandle.FromIntPtr(_Val);
         }
 
@@ -1299,15 +1299,15 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe void SetStoredHandleValue(object value)
     {
-        kci = null;
-        ncr(value);
+        LockObjectHandle = null;
+        SetLockObject(value);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
     internal static bool IsLockInitialized()
     {
-        return ((ncs() != null) ? true : false) ? true : false;
+        return GetLockObject() != null;
     }
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
@@ -1316,32 +1316,32 @@ internal partial class Module1
         if (!IsLockInitialized())
         {
             SetStoredHandleValue(new object());
-            kcj = 0;
+            LockDepth = 0;
         }
 
-        kcj = kcj + 1;
+        LockDepth = LockDepth + 1;
     }
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
     internal static void DecrementLockDepth()
     {
-        kcj = kcj - 1;
-        if (kcj == 0)
+        LockDepth = LockDepth - 1;
+        if (LockDepth == 0)
         {
-            nct();
+            FreeLockObject();
         }
     }
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
     internal static void EnterMonitorLock()
     {
-        System.Threading.Monitor.Enter(ncs());
+        System.Threading.Monitor.Enter(GetLockObject());
     }
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
     internal static void ExitMonitorLock()
     {
-        System.Threading.Monitor.Exit(ncs());
+        System.Threading.Monitor.Exit(GetLockObject());
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     [System.Diagnostics.DebuggerStepThrough]
@@ -1394,9 +1394,9 @@ internal partial class Module1
         if (EnsureLockAndIncrement() == flag)
         {
             System.IntPtr p = System.Runtime.InteropServices.Marshal.AllocHGlobal(256);
-            kcg = (delegate*<void>*)EncodePointer(p.ToPointer());
-            kck = kcg;
-            kch = 32uL;
+            __onexitbegin_m = (delegate*<void>*)EncodePointer(p.ToPointer());
+            __onexitend_m = __onexitbegin_m;
+            __exit_list_size = 32uL;
             result = 1;
         }
 

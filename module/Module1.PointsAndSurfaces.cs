@@ -11,7 +11,7 @@ internal unsafe partial class Module1
     }
 
     internal static CC3dProfilePoint* UninitializedCopyProfile(CC3dProfilePoint* _First, CC3dProfilePoint* _Last, CC3dProfilePoint* _Dest, std.adl* _Al)
-        => ftc(_First, _Last, _Dest, _Al, NullProfilePointer(_First), IteratorTagOf(_First, _Dest));
+        => UninitializedCopyProfilePoints(_First, _Last, _Dest, _Al, NullProfilePointer(_First), IteratorTagOf(_First, _Dest));
 
     internal static void DeallocateBlock(std.adl* _Al, CC3dProfilePoint* _Ptr) => DeallocateNode((std.adj*)_Al, _Ptr);
 
@@ -33,7 +33,7 @@ internal unsafe partial class Module1
         return unnamed;
     }
 
-    internal static void ConstructAtForwarded(std.adj* _Al, CC3dProfilePoint* _Ptr, CC3dProfilePoint* _V0) => ftj(_Al, _Ptr, ForwardProfilePoint2(_V0));
+    internal static void ConstructAtForwarded(std.adj* _Al, CC3dProfilePoint* _Ptr, CC3dProfilePoint* _V0) => CopyConstructProfilePoint(_Al, _Ptr, ForwardProfilePoint2(_V0));
 
     internal static void* FreeProfilePoint(CC3dProfilePoint* _Ptr, uint A_0)
     {
@@ -272,19 +272,19 @@ internal unsafe partial class Module1
 
     internal static void ClearAcadEntity(ComWrappers.afl* h) => ReleaseComPointerBase((ComWrappers.NativeCppRecord043*)h);
 
-    internal static void ClearTreeHandle(std.afm* h) => gav((std.ahd*)h);
+    internal static void ClearTreeHandle(std.afm* h) => TidyTree((std.ahd*)h);
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool AddDefaultBoundary(CCivil3dSurface* h, CC3dCurve* aBoundary, int num)
     {
-        bool unnamed = fxe(h, aBoundary, num, false, BOUNDARY_NAME, true);
+        bool unnamed = AddSurfaceBoundary(h, aBoundary, num, false, BOUNDARY_NAME, true);
         return unnamed;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool AddNamedBoundary(CCivil3dSurface* h, char* strName, CC3dCurve* aBoundary, int num)
     {
-        bool unnamed = fxe(h, aBoundary, num, true, strName, false);
+        bool unnamed = AddSurfaceBoundary(h, aBoundary, num, true, strName, false);
         return unnamed;
     }
 
@@ -292,7 +292,7 @@ internal unsafe partial class Module1
 
     internal static void ClearSurfaceBreakline(ComWrappers.NativeCppRecord024* h) => ReleaseComPointerBase((ComWrappers.NativeCppRecord102*)h);
 
-    internal static void ResetStringBuffer(std.gn* h) => gbs(h, true, 0u);
+    internal static void ResetStringBuffer(std.gn* h) => TidyWideString(h, true, 0u);
 
     internal static IAeccTinSurface* GetTinSurface(ComWrappers.NativeCppRecord109* h)
     {
@@ -336,7 +336,7 @@ internal unsafe partial class Module1
 
     internal static ComWrappers.NativeCppRecord034* GetSafeArrayElement(ComWrappers.NativeCppRecord122* h, int nIndex)
     {
-        ComWrappers.NativeCppRecord034* unnamed = (ComWrappers.NativeCppRecord034*)mpy((ATL.mq*)h, nIndex);
+        ComWrappers.NativeCppRecord034* unnamed = (ComWrappers.NativeCppRecord034*)GetSafeArrayPointerItem((ATL.mq*)h, nIndex);
         return unnamed;
     }
 
@@ -385,7 +385,7 @@ internal unsafe partial class Module1
     internal static ComWrappers.NativeCppRecord124* InitSafeArrayFrom(ComWrappers.NativeCppRecord124* h, tagSAFEARRAY* psaSrc)
     {
         *(void**)h = null;
-        int hr = mpt((ATL.SafeArrayHandle*)h, psaSrc);
+        int hr = CopySafeArrayFrom((ATL.SafeArrayHandle*)h, psaSrc);
         if (hr < 0)
         {
             ThrowIfFailedHResult(hr);
@@ -766,7 +766,7 @@ internal unsafe partial class Module1
 
     internal static CC3dPoint* GetPointValue(std.aes* _This)
     {
-        CC3dPoint* unnamed = gdc(*(std.ahr**)_This);
+        CC3dPoint* unnamed = TreeNodeValue(*(std.ahr**)_This);
         return unnamed;
     }
 
@@ -867,7 +867,7 @@ internal unsafe partial class Module1
 
     internal static void ClearTreeBase(std.ahj* h) => ClearTreeStorage((std.ahs*)h);
 
-    internal static std.gn* AssignStringFromPointer(std.gn* this_, char* _Ptr) => gbq(this_, _Ptr, WideStringLength(_Ptr));
+    internal static std.gn* AssignStringFromPointer(std.gn* this_, char* _Ptr) => AssignWideChars(this_, _Ptr, WideStringLength(_Ptr));
 
     internal static std.la* ReturnSameAllocator(std.la* h) => h;
 
@@ -881,7 +881,7 @@ internal unsafe partial class Module1
 
     internal static std.lb* ResetStringAllocator(std.lb* h, std.la* A_0)
     {
-        gdp((std.lf*)h);
+        InitWideString((std.lf*)h);
         return h;
     }
 
@@ -1040,7 +1040,7 @@ internal unsafe partial class Module1
 
     internal static std.aes* FindTreeValue(std.ahd* h, std.aes* _Pdest, CC3dPoint* _Keyval)
     {
-        AttachTreeNode(_Pdest, gdu(h, _Keyval), (std.aht*)h);
+        AttachTreeNode(_Pdest, FindPointNode(h, _Keyval), (std.aht*)h);
         std.aes* unnamed = _Pdest;
         return unnamed;
     }
@@ -1053,7 +1053,7 @@ internal unsafe partial class Module1
 
     internal static CC3dPoint* GetTreeNodeValue(std.ahd* h, std.ahr* _Pnode)
     {
-        CC3dPoint* unnamed = GetTreeValueCopy(h, gdc(_Pnode));
+        CC3dPoint* unnamed = GetTreeValueCopy(h, TreeNodeValue(_Pnode));
         return unnamed;
     }
 
@@ -1065,7 +1065,7 @@ internal unsafe partial class Module1
 
     internal static std.ahq* ReturnAllocatorRef(std.ahq* h) => h;
 
-    internal static void ClearTreeStorage(std.ahs* h) => gdx(h, *(std.ahr**)h);
+    internal static void ClearTreeStorage(std.ahs* h) => EraseTreeHead(h, *(std.ahr**)h);
 
     internal static std.aes* AttachTreeNode(std.aes* this_, std.ahr* _Pnode, std.aht* _Plist)
     {
@@ -1123,7 +1123,7 @@ internal unsafe partial class Module1
 
     internal static std.lc* AssignStringBuffer(std.lc* this_, std.la* _Right)
     {
-        epj((std.la*)this_, _Right);
+        CopyAssignAllocator((std.la*)this_, _Right);
         return this_;
     }
 
@@ -1182,19 +1182,19 @@ internal unsafe partial class Module1
     internal static std.ahu* NormalizeTreeNode(std.ahu* this_)
     {
         std.ahr** node = (std.ahr**)this_;
-        if (gem(*node)[0] == 0)
+        if (TreeNodeNilFlag(*node)[0] == 0)
         {
-            if (gem(*geo(*node))[0] == 0)
+            if (TreeNodeNilFlag(*TreeNodeRight(*node))[0] == 0)
             {
-                *node = LeftmostTreeNode(*geo(*node));
+                *node = LeftmostTreeNode(*TreeNodeRight(*node));
             }
             else
             {
                 std.ahr* parent;
                 while (true)
                 {
-                    parent = *gen(*node);
-                    if (gem(parent)[0] != 0 || *node != *geo(parent))
+                    parent = *TreeNodeParent(*node);
+                    if (TreeNodeNilFlag(parent)[0] != 0 || *node != *TreeNodeRight(parent))
                     {
                         break;
                     }
@@ -1212,14 +1212,14 @@ internal unsafe partial class Module1
 
     internal static std.la* CopyAllocatorTo(std.la* h, std.la* _Right)
     {
-        epj(_Right, h);
+        CopyAssignAllocator(_Right, h);
         std.la* unnamed = _Right;
         return unnamed;
     }
 
     internal static std.ahr** GetTreeNodeHandlePointer(std.ahd* h)
     {
-        std.ahr** unnamed = gen(*(std.ahr**)h);
+        std.ahr** unnamed = TreeNodeParent(*(std.ahr**)h);
         return unnamed;
     }
 
@@ -1231,13 +1231,13 @@ internal unsafe partial class Module1
 
     internal static std.ahj* InitTreeNodeList(std.ahj* this_, std.ahq* _Al)
     {
-        gex((std.ahs*)this_, _Al);
+        ConstructTree((std.ahs*)this_, _Al);
         return this_;
     }
 
     internal static std.aie* GetTreeNodeAllocator(std.ahs* h, std.aie* _Result)
     {
-        gey(_Result);
+        InitNodeAllocator(_Result);
         std.aie* unnamed = _Result;
         return unnamed;
     }
@@ -1246,7 +1246,7 @@ internal unsafe partial class Module1
 
     internal static std.ahr* LeftmostTreeNode(std.ahr* _Pnode)
     {
-        while (gem(TreeNodeToPointer(_Pnode)[0])[0] == 0)
+        while (TreeNodeNilFlag(TreeNodeToPointer(_Pnode)[0])[0] == 0)
         {
             _Pnode = TreeNodeToPointer(_Pnode)[0];
         }
@@ -1263,13 +1263,13 @@ internal unsafe partial class Module1
 
     internal static ulong GetStringLength(std.lc* h)
     {
-        ulong unnamed = gfc((std.la*)h);
+        ulong unnamed = MaxWideStringSize((std.la*)h);
         return unnamed;
     }
 
     internal static std.ahr** GetTreeRootHandle(std.ahd* h)
     {
-        std.ahr** unnamed = geo(*(std.ahr**)h);
+        std.ahr** unnamed = TreeNodeRight(*(std.ahr**)h);
         return unnamed;
     }
 }

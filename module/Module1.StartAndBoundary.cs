@@ -63,7 +63,7 @@ internal unsafe partial class Module1
 	// name given or, for the default one, under BOUNDARY_NAME. A CCivil3dSurface holds its TIN surface after
 	// its 8-byte base; a CC3dCurve is its start and end point. Returns whether every call succeeded.
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool fxe(CCivil3dSurface* __that, CC3dCurve* aBoundary, int num, [MarshalAs(UnmanagedType.U1)] bool bNamed, char* strName, [MarshalAs(UnmanagedType.U1)] bool bDefault)
+	internal static bool AddSurfaceBoundary(CCivil3dSurface* __that, CC3dCurve* aBoundary, int num, [MarshalAs(UnmanagedType.U1)] bool bNamed, char* strName, [MarshalAs(UnmanagedType.U1)] bool bDefault)
 	{
 		IAeccTinSurface* surface = GetTinSurface((ComWrappers.NativeCppRecord109*)((byte*)__that + 8));
 		if (surface == null || aBoundary == null || num <= 0)
@@ -151,7 +151,7 @@ internal unsafe partial class Module1
 		return h;
 	}
 
-	internal static CC3dPoint* knv(CC3dPoint* h, CC3dPoint* other)
+	internal static CC3dPoint* CopyPointMembers(CC3dPoint* h, CC3dPoint* other)
 	{
 		Buffer.MemoryCopy(other, h, sizeof(CC3dPoint), sizeof(CC3dPoint));
 		return h;
@@ -180,7 +180,7 @@ internal unsafe partial class Module1
 
 	// CPointLessThanByXYHelper: orders points by x, then by y.
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool mkd(CPointLessThanByXYHelper* h, CC3dPoint* _Left, CC3dPoint* _Right)
+	internal static bool IsPointLessByXY(CPointLessThanByXYHelper* h, CC3dPoint* _Left, CC3dPoint* _Right)
 	{
 		double* l = (double*)_Left;
 		double* r = (double*)_Right;

@@ -44,7 +44,7 @@ public unsafe class ModuleTests
 	[Fact]
 	public void StartSetsUpTheAtexitListsTheConstantsAndTheResolver()
 	{
-		Assert.True(Module1.kcg != null && Module1.kck == Module1.kcg && Module1.kch == 32uL);
+		Assert.True(Module1.__onexitbegin_m != null && Module1.__onexitend_m == Module1.__onexitbegin_m && Module1.__exit_list_size == 32uL);
 		Assert.True(Module1.__onexitbegin_app_domain != null && Module1.__onexitend_app_domain == Module1.__onexitbegin_app_domain);
 		foreach (double perDegree in new[] { Module1.aob, Module1.cbo, Module1.dca })
 			Assert.Equal(Math.PI / 180.0, perDegree, 12);

@@ -105,7 +105,7 @@ internal unsafe partial class Module1
 	}
 
 	// CComSafeArray::CopyFrom: any array held is destroyed, then the copy is made and locked.
-	internal static int mpt(ATL.SafeArrayHandle* h, tagSAFEARRAY* psaSrc)
+	internal static int CopySafeArrayFrom(ATL.SafeArrayHandle* h, tagSAFEARRAY* psaSrc)
 	{
 		if (psaSrc == null)
 		{
@@ -140,9 +140,9 @@ internal unsafe partial class Module1
 		return *(byte**)((byte*)psa + 16) + (long)(nIndex - lowerBound) * size;
 	}
 
-	internal static double* enz(ComWrappers.NativeCppRecord124* h, int nIndex) => (double*)GetSafeArrayItem(h, nIndex, 8);
+	internal static double* GetSafeArrayDouble(ComWrappers.NativeCppRecord124* h, int nIndex) => (double*)GetSafeArrayItem(h, nIndex, 8);
 
-	internal static ATL.NativeSlot047* mpy(ATL.mq* h, int nIndex) => (ATL.NativeSlot047*)GetSafeArrayItem(h, nIndex, 8);
+	internal static ATL.NativeSlot047* GetSafeArrayPointerItem(ATL.mq* h, int nIndex) => (ATL.NativeSlot047*)GetSafeArrayItem(h, nIndex, 8);
 
 	// CAtlStringMgrStaticInitializer: the default string manager needs no set-up here.
 	internal static void InitializeDefaultStringMgr()

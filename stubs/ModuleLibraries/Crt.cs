@@ -9,37 +9,37 @@ internal unsafe partial class Module1
 	// The module-wide atexit list: its start, its end and its capacity in entries. The table of function
 	// pointers is held untyped: Mono cannot load a static field of function-pointer type.
 	[FixedAddressValueType]
-	internal static void* kcg;
+	internal static void* __onexitbegin_m;
 
 	[FixedAddressValueType]
-	internal static void* kck;
+	internal static void* __onexitend_m;
 
 	[FixedAddressValueType]
-	internal static ulong kch;
+	internal static ulong __exit_list_size;
 
 	// The lock around the atexit lists: a GC handle to the lock object and the depth it is held to.
 	[FixedAddressValueType]
-	internal static void* kci;
+	internal static void* LockObjectHandle;
 
 	[FixedAddressValueType]
-	internal static int kcj;
+	internal static int LockDepth;
 
-	internal static void ncr(object value)
+	internal static void SetLockObject(object value)
 	{
-		kci = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
+		LockObjectHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
 	}
 
-	internal static object ncs()
+	internal static object GetLockObject()
 	{
-		return kci == null ? null : GCHandle.FromIntPtr(new IntPtr(kci)).Target;
+		return LockObjectHandle == null ? null : GCHandle.FromIntPtr(new IntPtr(LockObjectHandle)).Target;
 	}
 
-	internal static void nct()
+	internal static void FreeLockObject()
 	{
-		if (kci != null)
+		if (LockObjectHandle != null)
 		{
-			GCHandle.FromIntPtr(new IntPtr(kci)).Free();
-			kci = null;
+			GCHandle.FromIntPtr(new IntPtr(LockObjectHandle)).Free();
+			LockObjectHandle = null;
 		}
 	}
 

@@ -128,7 +128,7 @@ internal unsafe partial class Module1
 	}
 
 	// vector<CString> and vector of pointers.
-	internal static void fgd(std.Deque* deque)
+	internal static void TidyStringVector(std.Deque* deque)
 	{
 		for (long* item = ((long**)deque)[0]; item < ((long**)deque)[1]; item++)
 		{
@@ -138,7 +138,7 @@ internal unsafe partial class Module1
 		VectorTidy(deque);
 	}
 
-	internal static void fgk(std.PointerVector* vector) => VectorTidy(vector);
+	internal static void TidyPointerVector(std.PointerVector* vector) => VectorTidy(vector);
 
 	// basic_string: the characters stay in the object up to 15 bytes, else in a block of their own.
 	internal static bool IsLargeStringOf(void* s, int charSize) => *(ulong*)((byte*)s + 24) > (ulong)(16 / charSize - 1);
@@ -194,12 +194,12 @@ internal unsafe partial class Module1
 
 	internal static void InitStringStorage(std.StringStorage* h) => StringInit(h, 1);
 	internal static bool IsLargeString(std.StringStorage* h) => IsLargeStringOf(h, 1);
-	internal static std.Vector* enk(std.Vector* h, sbyte* _Ptr, ulong _Count) => (std.Vector*)StringAssign(h, _Ptr, _Count, 1);
-	internal static void enm(std.Vector* h, bool _Built, ulong _Newsize) => StringTidy(h, 1);
-	internal static sbyte* enq(std.VectorProxy* h) => (sbyte*)StringChars(h, 1);
-	internal static void epa(std.VectorProxy* h) => StringInit(h, 1);
+	internal static std.Vector* AssignNarrowChars(std.Vector* h, sbyte* _Ptr, ulong _Count) => (std.Vector*)StringAssign(h, _Ptr, _Count, 1);
+	internal static void TidyNarrowString(std.Vector* h, bool _Built, ulong _Newsize) => StringTidy(h, 1);
+	internal static sbyte* NarrowStringChars(std.VectorProxy* h) => (sbyte*)StringChars(h, 1);
+	internal static void InitNarrowString(std.VectorProxy* h) => StringInit(h, 1);
 
-	internal static void fal(std.Vector* h, ulong _Newsize, sbyte _Ch)
+	internal static void ResizeNarrowString(std.Vector* h, ulong _Newsize, sbyte _Ch)
 	{
 		ulong size = *(ulong*)((byte*)h + 16);
 		StringReserve(h, _Newsize, 1);
@@ -213,25 +213,25 @@ internal unsafe partial class Module1
 		*(ulong*)((byte*)h + 16) = _Newsize;
 	}
 
-	internal static bool mrb(std.ny* h) => IsLargeStringOf(h, 2);
-	internal static void msv(std.ny* h) => StringInit(h, 2);
-	internal static ulong miq(ulong _Len) => _Len;
-	internal static std.mi* mqh(std.mi* h, char* _Ptr, ulong _Count) => (std.mi*)StringAssign(h, _Ptr, _Count, 2);
-	internal static std.gn* gbq(std.gn* h, char* _Ptr, ulong _Count) => (std.gn*)StringAssign(h, _Ptr, _Count, 2);
-	internal static void gbs(std.gn* h, bool _Built, uint _Newsize) => StringTidy(h, 2);
-	internal static void gdp(std.lf* h) => StringInit(h, 2);
-	internal static ulong gfc(std.la* h) => 0x7FFFFFFFFFFFFFFEuL;
-	internal static void epj(std.la* h, std.la* _Right) { }
+	internal static bool IsLargeWideString(std.ny* h) => IsLargeStringOf(h, 2);
+	internal static void InitWideString(std.ny* h) => StringInit(h, 2);
+	internal static ulong ConvertSize(ulong _Len) => _Len;
+	internal static std.mi* AssignWideChars(std.mi* h, char* _Ptr, ulong _Count) => (std.mi*)StringAssign(h, _Ptr, _Count, 2);
+	internal static std.gn* AssignWideChars(std.gn* h, char* _Ptr, ulong _Count) => (std.gn*)StringAssign(h, _Ptr, _Count, 2);
+	internal static void TidyWideString(std.gn* h, bool _Built, uint _Newsize) => StringTidy(h, 2);
+	internal static void InitWideString(std.lf* h) => StringInit(h, 2);
+	internal static ulong MaxWideStringSize(std.la* h) => 0x7FFFFFFFFFFFFFFEuL;
+	internal static void CopyAssignAllocator(std.la* h, std.la* _Right) { }
 
 	// _Container_base0 keeps no iterators, so there is nothing to orphan.
 	internal static void OrphanAllIterators(std._Container_base0* h) { }
 
 	// Allocator-aware construction of one element in place.
-	internal static void eqh(std.Allocator* _Al, sbyte** _Ptr, sbyte** _V0) => *_Ptr = *_V0;
+	internal static void ConstructCharPointer(std.Allocator* _Al, sbyte** _Ptr, sbyte** _V0) => *_Ptr = *_V0;
 
-	internal static void ftj(std.adj* _Al, CC3dProfilePoint* _Ptr, CC3dProfilePoint* _V0) => CopyProfilePointMembers(_Ptr, _V0);
+	internal static void CopyConstructProfilePoint(std.adj* _Al, CC3dProfilePoint* _Ptr, CC3dProfilePoint* _V0) => CopyProfilePointMembers(_Ptr, _V0);
 
-	internal static CC3dProfilePoint* ftc(CC3dProfilePoint* _First, CC3dProfilePoint* _Last, CC3dProfilePoint* _Dest, std.adl* _Al, CC3dProfilePoint* _Null, std._Nonscalar_ptr_iterator_tag _Tag)
+	internal static CC3dProfilePoint* UninitializedCopyProfilePoints(CC3dProfilePoint* _First, CC3dProfilePoint* _Last, CC3dProfilePoint* _Dest, std.adl* _Al, CC3dProfilePoint* _Null, std._Nonscalar_ptr_iterator_tag _Tag)
 	{
 		for (; _First != _Last; _First++, _Dest++)
 		{
@@ -318,7 +318,7 @@ internal unsafe partial class Module1
 		byte* bound = head;
 		for (byte* node = *(byte**)(head + 8); node[25] == 0;)
 		{
-			if (mkd((CPointLessThanByXYHelper*)tree, (CC3dPoint*)(node + 32), key))
+			if (IsPointLessByXY((CPointLessThanByXYHelper*)tree, (CC3dPoint*)(node + 32), key))
 			{
 				node = *(byte**)(node + 16);
 			}
@@ -329,58 +329,58 @@ internal unsafe partial class Module1
 			}
 		}
 
-		return bound != head && !mkd((CPointLessThanByXYHelper*)tree, key, (CC3dPoint*)(bound + 32)) ? bound : head;
+		return bound != head && !IsPointLessByXY((CPointLessThanByXYHelper*)tree, key, (CC3dPoint*)(bound + 32)) ? bound : head;
 	}
 
-	internal static std.aju* msf(std.aig* h, CC3dPoint* _Keyval) => (std.aju*)TreeFindPoint(h, _Keyval);
-	internal static std.ahr* gdu(std.ahd* h, CC3dPoint* _Keyval) => (std.ahr*)TreeFindPoint(h, _Keyval);
-	internal static std.aju* muq(std.ajw* h, CC3dPoint* _Val) => (std.aju*)TreeBuyNode(*(byte**)h, _Val, 32);
-	internal static std.adp* mur(std.adg* h, ulong* _Val) => (std.adp*)TreeBuyNode(*(byte**)h, _Val, 8);
+	internal static std.aju* FindPointNode(std.aig* h, CC3dPoint* _Keyval) => (std.aju*)TreeFindPoint(h, _Keyval);
+	internal static std.ahr* FindPointNode(std.ahd* h, CC3dPoint* _Keyval) => (std.ahr*)TreeFindPoint(h, _Keyval);
+	internal static std.aju* BuyTreeNode(std.ajw* h, CC3dPoint* _Val) => (std.aju*)TreeBuyNode(*(byte**)h, _Val, 32);
+	internal static std.adp* BuyTreeNode(std.adg* h, ulong* _Val) => (std.adp*)TreeBuyNode(*(byte**)h, _Val, 8);
 
-	internal static void mta(std.aig* h, std.aku* n, bool _Moved, CC3dPoint* _Val, std._Not_a_node_tag _Tag)
+	internal static void InitTempTreeNode(std.aig* h, std.aku* n, bool _Moved, CC3dPoint* _Val, std._Not_a_node_tag _Tag)
 	{
 		*(void**)n = h;
 		((void**)n)[1] = TreeBuyNode(*(byte**)h, _Val, 32);
 	}
 
-	internal static void mtd(std.aar* h, std.akv* n, bool _Moved, ulong* _Val, std._Not_a_node_tag _Tag)
+	internal static void InitTempTreeNode(std.aar* h, std.akv* n, bool _Moved, ulong* _Val, std._Not_a_node_tag _Tag)
 	{
 		*(void**)n = h;
 		((void**)n)[1] = TreeBuyNode(*(byte**)h, _Val, 8);
 	}
 
-	internal static void msm(std.akm* _Al, std.aju* _Pnode) => delete(_Pnode);
+	internal static void FreeTreeNode(std.akm* _Al, std.aju* _Pnode) => delete(_Pnode);
 
-	internal static long mrs(std.ajw* h)
+	internal static long BuyTreeHead(std.ajw* h)
 	{
 		TreeInit(h);
 		return *(long*)h;
 	}
 
-	internal static void mqt(std.ajw* h, CPointLessThanByXYHelper* _Parg) => TreeInit(h);
-	internal static void gex(std.ahs* h, std.ahq* _Al) => TreeInit(h);
+	internal static void ConstructTree(std.ajw* h, CPointLessThanByXYHelper* _Parg) => TreeInit(h);
+	internal static void ConstructTree(std.ahs* h, std.ahq* _Al) => TreeInit(h);
 	internal static void InitNodeTree(std.ContainerBase* h, std.ParentArgument* _Parg, std.AllocatorHolder* _Al) => TreeInit(h);
 
-	internal static void mtm(void* h)
+	internal static void ResetTreeValue(void* h)
 	{
 		*(void**)h = null;
 		*(ulong*)((byte*)h + 8) = 0uL;
 	}
 
-	internal static void ResetTree(std.AllocatorValue* h) => mtm(h);
-	internal static void mqq(std.akf* h) => *(void**)h = null;
-	internal static void gdx(std.ahs* h, std.ahr* _Head) => TreeEraseHead((byte*)_Head);
-	internal static void fhf(std.AllocatorBase* h, long _Head) => TreeEraseHead((byte*)_Head);
-	internal static void gav(std.ahd* h) => TreeEraseHead(*(byte**)h);
-	internal static void faw(std.VectorBase* h) => TreeEraseHead(*(byte**)h);
-	internal static void gey(std.aie* _Result) { }
-	internal static sbyte* gem(std.ahr* _Pnode) => (sbyte*)_Pnode + 25;
-	internal static std.ahr** gen(std.ahr* _Pnode) => (std.ahr**)((byte*)_Pnode + 8);
-	internal static std.ahr** geo(std.ahr* _Pnode) => (std.ahr**)((byte*)_Pnode + 16);
-	internal static CC3dPoint* gdc(std.ahr* _Pnode) => (CC3dPoint*)((byte*)_Pnode + 32);
+	internal static void ResetTree(std.AllocatorValue* h) => ResetTreeValue(h);
+	internal static void ResetNodePointer(std.akf* h) => *(void**)h = null;
+	internal static void EraseTreeHead(std.ahs* h, std.ahr* _Head) => TreeEraseHead((byte*)_Head);
+	internal static void EraseTreeHead(std.AllocatorBase* h, long _Head) => TreeEraseHead((byte*)_Head);
+	internal static void TidyTree(std.ahd* h) => TreeEraseHead(*(byte**)h);
+	internal static void TidyTree(std.VectorBase* h) => TreeEraseHead(*(byte**)h);
+	internal static void InitNodeAllocator(std.aie* _Result) { }
+	internal static sbyte* TreeNodeNilFlag(std.ahr* _Pnode) => (sbyte*)_Pnode + 25;
+	internal static std.ahr** TreeNodeParent(std.ahr* _Pnode) => (std.ahr**)((byte*)_Pnode + 8);
+	internal static std.ahr** TreeNodeRight(std.ahr* _Pnode) => (std.ahr**)((byte*)_Pnode + 16);
+	internal static CC3dPoint* TreeNodeValue(std.ahr* _Pnode) => (CC3dPoint*)((byte*)_Pnode + 32);
 	internal static std.adf* GetNodeAllocator(std.adg* h) => (std.adf*)h;
 
-	internal static long mtb(std.ahe _First, std.ahe _Last, std.input_iterator_tag _Tag)
+	internal static long CountTreeRange(std.ahe _First, std.ahe _Last, std.input_iterator_tag _Tag)
 	{
 		long count = 0L;
 		for (byte* node = *(byte**)&_First; node != *(byte**)&_Last; node = TreeNext(node))
@@ -395,13 +395,13 @@ internal unsafe partial class Module1
 	static readonly IntPtr GenericCategory = System.Runtime.InteropServices.Marshal.AllocHGlobal(16);
 	static readonly IntPtr SystemCategory = System.Runtime.InteropServices.Marshal.AllocHGlobal(16);
 
-	internal static void egb(std.error_category* h) { }
-	internal static std.error_category* egf(std.error_code* _Code) => *(std.error_category**)((byte*)_Code + 8);
-	internal static std.error_category* egi(std.error_condition* h) => *(std.error_category**)((byte*)h + 8);
-	internal static std.error_category* ehe() => (std.error_category*)GenericCategory;
-	internal static std.error_category* ehf() => (std.error_category*)SystemCategory;
+	internal static void DestroyErrorCategory(std.error_category* h) { }
+	internal static std.error_category* ErrorCodeCategory(std.error_code* _Code) => *(std.error_category**)((byte*)_Code + 8);
+	internal static std.error_category* ConditionCategory(std.error_condition* h) => *(std.error_category**)((byte*)h + 8);
+	internal static std.error_category* generic_category() => (std.error_category*)GenericCategory;
+	internal static std.error_category* system_category() => (std.error_category*)SystemCategory;
 
-	internal static std.error_condition* egg(std.error_condition* h, int _Val, std.error_category* _Cat)
+	internal static std.error_condition* InitErrorCondition(std.error_condition* h, int _Val, std.error_category* _Cat)
 	{
 		*(int*)h = _Val;
 		*(std.error_category**)((byte*)h + 8) = _Cat;
