@@ -17,8 +17,7 @@ internal unsafe partial class Module1
 
     internal static CC3dProfilePoint* NullProfilePointer(CC3dProfilePoint* A_0)
     {
-        CC3dProfilePoint* unnamed = null;
-        return unnamed;
+        return null;
     }
 
     internal static void DeallocateNode(std.adj* _Al, CC3dProfilePoint* _Ptr) => ReleaseStorage(_Al, _Ptr);
@@ -29,8 +28,7 @@ internal unsafe partial class Module1
 
     internal static CC3dProfilePoint* ForwardProfilePoint2(CC3dProfilePoint* _Arg)
     {
-        CC3dProfilePoint* unnamed = _Arg;
-        return unnamed;
+        return _Arg;
     }
 
     internal static void ConstructAtForwarded(std.adj* _Al, CC3dProfilePoint* _Ptr, CC3dProfilePoint* _V0) => CopyConstructProfilePoint(_Al, _Ptr, ForwardProfilePoint2(_V0));
@@ -43,20 +41,17 @@ internal unsafe partial class Module1
             delete(_Ptr);
         }
 
-        void* unnamed = _Ptr;
-        return unnamed;
+        return _Ptr;
     }
 
     internal static char* CopyWideChars(char* _S1, char* _S2, ulong _N)
     {
-        char* unnamed = (char*)memcpy(_S1, _S2, _N * 2ul);
-        return unnamed;
+        return (char*)memcpy(_S1, _S2, _N * 2ul);
     }
 
     internal static char* wmemmove(char* _S1, char* _S2, ulong _N)
     {
-        char* unnamed = (char*)memmove(_S1, _S2, _N * 2ul);
-        return unnamed;
+        return (char*)memmove(_S1, _S2, _N * 2ul);
     }
 
     internal static ComWrappers.NativeCppRecord034* AttachDispatch(ComWrappers.NativeCppRecord034* h, IDispatch* lp)
@@ -76,8 +71,7 @@ internal unsafe partial class Module1
 
     internal static IDispatch* GetDispatch(ComWrappers.NativeCppRecord113* h)
     {
-        IDispatch* unnamed = *(IDispatch**)h;
-        return unnamed;
+        return *(IDispatch**)h;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -93,8 +87,7 @@ internal unsafe partial class Module1
             unnamed = false;
         }
 
-        bool unnamed_0 = unnamed;
-        return unnamed_0;
+        return unnamed;
     }
 
     internal static ulong WideStringLength(char* _First)
@@ -109,8 +102,7 @@ internal unsafe partial class Module1
             unnamed = wcslen(_First);
         }
 
-        ulong unnamed_0 = unnamed;
-        return unnamed_0;
+        return unnamed;
     }
 
     internal static char* CopyWideCharsOrSelf(char* _First1, char* _First2, ulong _Count)
@@ -125,8 +117,7 @@ internal unsafe partial class Module1
             unnamed = CopyWideChars(_First1, _First2, _Count);
         }
 
-        char* unnamed_0 = unnamed;
-        return unnamed_0;
+        return unnamed;
     }
 
     internal static char* MoveWideCharsOrSelf(char* _First1, char* _First2, ulong _Count)
@@ -141,8 +132,7 @@ internal unsafe partial class Module1
             unnamed = wmemmove(_First1, _First2, _Count);
         }
 
-        char* unnamed_0 = unnamed;
-        return unnamed_0;
+        return unnamed;
     }
 
     internal static void CopyWideChar(char* _Left, char* _Right)
@@ -181,8 +171,7 @@ internal unsafe partial class Module1
             unnamed = 0;
         }
 
-        int unnamed_0 = unnamed;
-        return unnamed_0;
+        return unnamed;
     }
 
     internal static int MultiplyUintChecked(uint uMultiplicand, uint uMultiplier, uint* puResult)
@@ -199,8 +188,7 @@ internal unsafe partial class Module1
             unnamed = -2147024362;
         }
 
-        int unnamed_0 = unnamed;
-        return unnamed_0;
+        return unnamed;
     }
 
     internal static uint GetBstrLength(_bstr_t* h)
@@ -215,8 +203,7 @@ internal unsafe partial class Module1
             unnamed = 0;
         }
 
-        uint unnamed_0 = unnamed;
-        return unnamed_0;
+        return unnamed;
     }
 
     internal static uint GetBstrDataLength(_bstr_t.Data_t* h)
@@ -231,8 +218,7 @@ internal unsafe partial class Module1
             unnamed = 0;
         }
 
-        uint unnamed_0 = unnamed;
-        return unnamed_0;
+        return unnamed;
     }
 
     internal static _variant_t* CopyVariant(_variant_t* h, tagVARIANT* varSrc)
@@ -277,15 +263,13 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool AddDefaultBoundary(CCivil3dSurface* h, CC3dCurve* aBoundary, int num)
     {
-        bool unnamed = AddSurfaceBoundary(h, aBoundary, num, false, BOUNDARY_NAME, true);
-        return unnamed;
+        return AddSurfaceBoundary(h, aBoundary, num, false, BOUNDARY_NAME, true);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool AddNamedBoundary(CCivil3dSurface* h, char* strName, CC3dCurve* aBoundary, int num)
     {
-        bool unnamed = AddSurfaceBoundary(h, aBoundary, num, true, strName, false);
-        return unnamed;
+        return AddSurfaceBoundary(h, aBoundary, num, true, strName, false);
     }
 
     internal static void ClearSurfaceBreaklines(ComWrappers.NativeCppRecord025* h) => ReleaseComPointerBase((ComWrappers.NativeCppRecord103*)h);
@@ -296,14 +280,12 @@ internal unsafe partial class Module1
 
     internal static IAeccTinSurface* GetTinSurface(ComWrappers.NativeCppRecord109* h)
     {
-        IAeccTinSurface* unnamed = *(IAeccTinSurface**)h;
-        return unnamed;
+        return *(IAeccTinSurface**)h;
     }
 
     internal static ComWrappers.afq* GetSurfaceHandle(ComWrappers.NativeCppRecord109* h)
     {
-        ComWrappers.afq* unnamed = *(ComWrappers.afq**)h;
-        return unnamed;
+        return *(ComWrappers.afq**)h;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -319,8 +301,7 @@ internal unsafe partial class Module1
             unnamed = false;
         }
 
-        bool unnamed_0 = unnamed;
-        return unnamed_0;
+        return unnamed;
     }
 
     internal static void DestroySafeArray(ComWrappers.NativeCppRecord122* h)
@@ -330,14 +311,12 @@ internal unsafe partial class Module1
 
     internal static tagSAFEARRAY* GetSafeArray(ComWrappers.NativeCppRecord122* h)
     {
-        tagSAFEARRAY* unnamed = *(tagSAFEARRAY**)h;
-        return unnamed;
+        return *(tagSAFEARRAY**)h;
     }
 
     internal static ComWrappers.NativeCppRecord034* GetSafeArrayElement(ComWrappers.NativeCppRecord122* h, int nIndex)
     {
-        ComWrappers.NativeCppRecord034* unnamed = (ComWrappers.NativeCppRecord034*)GetSafeArrayPointerItem((ATL.mq*)h, nIndex);
-        return unnamed;
+        return (ComWrappers.NativeCppRecord034*)GetSafeArrayPointerItem((ATL.mq*)h, nIndex);
     }
 
     internal static ComWrappers.NativeCppRecord006* ResetPointsHandle(ComWrappers.NativeCppRecord006* h)
@@ -348,14 +327,12 @@ internal unsafe partial class Module1
 
     internal static IAeccPoints** AsPointsPointer(ComWrappers.NativeCppRecord082* h)
     {
-        IAeccPoints** unnamed = (IAeccPoints**)h;
-        return unnamed;
+        return (IAeccPoints**)h;
     }
 
     internal static ComWrappers.afz* GetPointsObject(ComWrappers.NativeCppRecord082* h)
     {
-        ComWrappers.afz* unnamed = *(ComWrappers.afz**)h;
-        return unnamed;
+        return *(ComWrappers.afz**)h;
     }
 
     internal static ComWrappers.aey* ResetPointHandle(ComWrappers.aey* h)
@@ -366,20 +343,17 @@ internal unsafe partial class Module1
 
     internal static IAeccPoint* GetPoint(ComWrappers.NativeCppRecord076* h)
     {
-        IAeccPoint* unnamed = *(IAeccPoint**)h;
-        return unnamed;
+        return *(IAeccPoint**)h;
     }
 
     internal static IAeccPoint** AsPointPointer(ComWrappers.NativeCppRecord076* h)
     {
-        IAeccPoint** unnamed = (IAeccPoint**)h;
-        return unnamed;
+        return (IAeccPoint**)h;
     }
 
     internal static ComWrappers.agb* GetPointHandleObject(ComWrappers.NativeCppRecord076* h)
     {
-        ComWrappers.agb* unnamed = *(ComWrappers.agb**)h;
-        return unnamed;
+        return *(ComWrappers.agb**)h;
     }
 
     internal static ComWrappers.NativeCppRecord124* InitSafeArrayFrom(ComWrappers.NativeCppRecord124* h, tagSAFEARRAY* psaSrc)
@@ -391,8 +365,7 @@ internal unsafe partial class Module1
             ThrowIfFailedHResult(hr);
         }
 
-        ComWrappers.NativeCppRecord124* unnamed = h;
-        return unnamed;
+        return h;
     }
 
     internal static ComWrappers.NativeCppRecord003* ResetPointGroupsHandle(ComWrappers.NativeCppRecord003* h)
@@ -403,14 +376,12 @@ internal unsafe partial class Module1
 
     internal static IAeccPointGroups** AsPointGroupsPointer(ComWrappers.NativeCppRecord079* h)
     {
-        IAeccPointGroups** unnamed = (IAeccPointGroups**)h;
-        return unnamed;
+        return (IAeccPointGroups**)h;
     }
 
     internal static ComWrappers.agd* GetPointGroupsObject(ComWrappers.NativeCppRecord079* h)
     {
-        ComWrappers.agd* unnamed = *(ComWrappers.agd**)h;
-        return unnamed;
+        return *(ComWrappers.agd**)h;
     }
 
     internal static ComWrappers.NativeCppRecord001* ResetPointGroupHandle(ComWrappers.NativeCppRecord001* h)
@@ -421,20 +392,17 @@ internal unsafe partial class Module1
 
     internal static IAeccPointGroup* GetPointGroup(ComWrappers.NativeCppRecord077* h)
     {
-        IAeccPointGroup* unnamed = *(IAeccPointGroup**)h;
-        return unnamed;
+        return *(IAeccPointGroup**)h;
     }
 
     internal static IAeccPointGroup** AsPointGroupPointer(ComWrappers.NativeCppRecord077* h)
     {
-        IAeccPointGroup** unnamed = (IAeccPointGroup**)h;
-        return unnamed;
+        return (IAeccPointGroup**)h;
     }
 
     internal static ComWrappers.agf* GetPointGroupObject(ComWrappers.NativeCppRecord077* h)
     {
-        ComWrappers.agf* unnamed = *(ComWrappers.agf**)h;
-        return unnamed;
+        return *(ComWrappers.agf**)h;
     }
 
     internal static ComWrappers.NativeCppRecord026* ResetSurfacePointGroupsHandle(ComWrappers.NativeCppRecord026* h)
@@ -445,14 +413,12 @@ internal unsafe partial class Module1
 
     internal static IAeccSurfacePointGroups** AsSurfacePointGroupsPointer(ComWrappers.NativeCppRecord104* h)
     {
-        IAeccSurfacePointGroups** unnamed = (IAeccSurfacePointGroups**)h;
-        return unnamed;
+        return (IAeccSurfacePointGroups**)h;
     }
 
     internal static ComWrappers.agh* GetSurfacePointGroupsObject(ComWrappers.NativeCppRecord104* h)
     {
-        ComWrappers.agh* unnamed = *(ComWrappers.agh**)h;
-        return unnamed;
+        return *(ComWrappers.agh**)h;
     }
 
     internal static ComWrappers.NativeCppRecord002* ResetQueryBuilderHandle(ComWrappers.NativeCppRecord002* h)
@@ -463,14 +429,12 @@ internal unsafe partial class Module1
 
     internal static IAeccPointGroupQueryBuilder** AsQueryBuilderPointer(ComWrappers.NativeCppRecord078* h)
     {
-        IAeccPointGroupQueryBuilder** unnamed = (IAeccPointGroupQueryBuilder**)h;
-        return unnamed;
+        return (IAeccPointGroupQueryBuilder**)h;
     }
 
     internal static ComWrappers.agj* GetQueryBuilderObject(ComWrappers.NativeCppRecord078* h)
     {
-        ComWrappers.agj* unnamed = *(ComWrappers.agj**)h;
-        return unnamed;
+        return *(ComWrappers.agj**)h;
     }
 
     internal static ComWrappers.NativeCppRecord005* ResetPointStylesHandle(ComWrappers.NativeCppRecord005* h)
@@ -481,20 +445,17 @@ internal unsafe partial class Module1
 
     internal static IAeccPointStyles* GetPointStyles(ComWrappers.NativeCppRecord081* h)
     {
-        IAeccPointStyles* unnamed = *(IAeccPointStyles**)h;
-        return unnamed;
+        return *(IAeccPointStyles**)h;
     }
 
     internal static IAeccPointStyles** AsPointStylesPointer(ComWrappers.NativeCppRecord081* h)
     {
-        IAeccPointStyles** unnamed = (IAeccPointStyles**)h;
-        return unnamed;
+        return (IAeccPointStyles**)h;
     }
 
     internal static ComWrappers.agl* GetPointStylesObject(ComWrappers.NativeCppRecord081* h)
     {
-        ComWrappers.agl* unnamed = *(ComWrappers.agl**)h;
-        return unnamed;
+        return *(ComWrappers.agl**)h;
     }
 
     internal static ComWrappers.NativeCppRecord004* ResetPointStyleHandle(ComWrappers.NativeCppRecord004* h)
@@ -505,14 +466,12 @@ internal unsafe partial class Module1
 
     internal static IAeccPointStyle** AsPointStylePointer(ComWrappers.NativeCppRecord080* h)
     {
-        IAeccPointStyle** unnamed = (IAeccPointStyle**)h;
-        return unnamed;
+        return (IAeccPointStyle**)h;
     }
 
     internal static ComWrappers.agn* GetPointStyleObject(ComWrappers.NativeCppRecord080* h)
     {
-        ComWrappers.agn* unnamed = *(ComWrappers.agn**)h;
-        return unnamed;
+        return *(ComWrappers.agn**)h;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -528,8 +487,7 @@ internal unsafe partial class Module1
             unnamed = false;
         }
 
-        bool unnamed_0 = unnamed;
-        return unnamed_0;
+        return unnamed;
     }
 
     internal static ComWrappers.aff* ResetLabelStylesHandle(ComWrappers.aff* h)
@@ -540,20 +498,17 @@ internal unsafe partial class Module1
 
     internal static IAeccLabelStyles* GetLabelStyles(ComWrappers.NativeCppRecord075* h)
     {
-        IAeccLabelStyles* unnamed = *(IAeccLabelStyles**)h;
-        return unnamed;
+        return *(IAeccLabelStyles**)h;
     }
 
     internal static IAeccLabelStyles** AsLabelStylesPointer(ComWrappers.NativeCppRecord075* h)
     {
-        IAeccLabelStyles** unnamed = (IAeccLabelStyles**)h;
-        return unnamed;
+        return (IAeccLabelStyles**)h;
     }
 
     internal static ComWrappers.agp* GetLabelStylesObject(ComWrappers.NativeCppRecord075* h)
     {
-        ComWrappers.agp* unnamed = *(ComWrappers.agp**)h;
-        return unnamed;
+        return *(ComWrappers.agp**)h;
     }
 
     internal static ComWrappers.afg* ResetLabelStyleHandle(ComWrappers.afg* h)
@@ -564,14 +519,12 @@ internal unsafe partial class Module1
 
     internal static IAeccLabelStyle** AsLabelStylePointer(ComWrappers.NativeCppRecord073* h)
     {
-        IAeccLabelStyle** unnamed = (IAeccLabelStyle**)h;
-        return unnamed;
+        return (IAeccLabelStyle**)h;
     }
 
     internal static ComWrappers.agr* GetLabelStyleObject(ComWrappers.NativeCppRecord073* h)
     {
-        ComWrappers.agr* unnamed = *(ComWrappers.agr**)h;
-        return unnamed;
+        return *(ComWrappers.agr**)h;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -587,8 +540,7 @@ internal unsafe partial class Module1
             unnamed = false;
         }
 
-        bool unnamed_0 = unnamed;
-        return unnamed_0;
+        return unnamed;
     }
 
     internal static ComWrappers.afh* ResetLabelStylePropertiesHandle(ComWrappers.afh* h)
@@ -599,20 +551,17 @@ internal unsafe partial class Module1
 
     internal static IAeccLabelStyleProperties* GetLabelStyleProperties(ComWrappers.NativeCppRecord074* h)
     {
-        IAeccLabelStyleProperties* unnamed = *(IAeccLabelStyleProperties**)h;
-        return unnamed;
+        return *(IAeccLabelStyleProperties**)h;
     }
 
     internal static IAeccLabelStyleProperties** AsLabelStylePropertiesPointer(ComWrappers.NativeCppRecord074* h)
     {
-        IAeccLabelStyleProperties** unnamed = (IAeccLabelStyleProperties**)h;
-        return unnamed;
+        return (IAeccLabelStyleProperties**)h;
     }
 
     internal static ComWrappers.agt* GetLabelStylePropertiesObject(ComWrappers.NativeCppRecord074* h)
     {
-        ComWrappers.agt* unnamed = *(ComWrappers.agt**)h;
-        return unnamed;
+        return *(ComWrappers.agt**)h;
     }
 
     internal static ComWrappers.NativeCppRecord016* ResetPropertyBooleanHandle(ComWrappers.NativeCppRecord016* h)
@@ -623,14 +572,12 @@ internal unsafe partial class Module1
 
     internal static IAeccPropertyBoolean** AsPropertyBooleanPointer(ComWrappers.NativeCppRecord094* h)
     {
-        IAeccPropertyBoolean** unnamed = (IAeccPropertyBoolean**)h;
-        return unnamed;
+        return (IAeccPropertyBoolean**)h;
     }
 
     internal static ComWrappers.agv* GetPropertyBooleanObject(ComWrappers.NativeCppRecord094* h)
     {
-        ComWrappers.agv* unnamed = *(ComWrappers.agv**)h;
-        return unnamed;
+        return *(ComWrappers.agv**)h;
     }
 
     internal static ComWrappers.NativeCppRecord022* ResetSurfaceBoundariesHandle(ComWrappers.NativeCppRecord022* h)
@@ -641,14 +588,12 @@ internal unsafe partial class Module1
 
     internal static IAeccSurfaceBoundaries** AsSurfaceBoundariesPointer(ComWrappers.NativeCppRecord100* h)
     {
-        IAeccSurfaceBoundaries** unnamed = (IAeccSurfaceBoundaries**)h;
-        return unnamed;
+        return (IAeccSurfaceBoundaries**)h;
     }
 
     internal static ComWrappers.agx* GetSurfaceBoundariesObject(ComWrappers.NativeCppRecord100* h)
     {
-        ComWrappers.agx* unnamed = *(ComWrappers.agx**)h;
-        return unnamed;
+        return *(ComWrappers.agx**)h;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -664,8 +609,7 @@ internal unsafe partial class Module1
             unnamed = false;
         }
 
-        bool unnamed_0 = unnamed;
-        return unnamed_0;
+        return unnamed;
     }
 
     internal static ComWrappers.NativeCppRecord023* ResetSurfaceBoundaryHandle(ComWrappers.NativeCppRecord023* h)
@@ -676,20 +620,17 @@ internal unsafe partial class Module1
 
     internal static IAeccSurfaceBoundary* GetSurfaceBoundary(ComWrappers.NativeCppRecord101* h)
     {
-        IAeccSurfaceBoundary* unnamed = *(IAeccSurfaceBoundary**)h;
-        return unnamed;
+        return *(IAeccSurfaceBoundary**)h;
     }
 
     internal static IAeccSurfaceBoundary** AsSurfaceBoundaryPointer(ComWrappers.NativeCppRecord101* h)
     {
-        IAeccSurfaceBoundary** unnamed = (IAeccSurfaceBoundary**)h;
-        return unnamed;
+        return (IAeccSurfaceBoundary**)h;
     }
 
     internal static ComWrappers.agz* GetSurfaceBoundaryObject(ComWrappers.NativeCppRecord101* h)
     {
-        ComWrappers.agz* unnamed = *(ComWrappers.agz**)h;
-        return unnamed;
+        return *(ComWrappers.agz**)h;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -705,8 +646,7 @@ internal unsafe partial class Module1
             unnamed = false;
         }
 
-        bool unnamed_0 = unnamed;
-        return unnamed_0;
+        return unnamed;
     }
 
     internal static ComWrappers.afl* ResetAcadEntityHandle(ComWrappers.afl* h)
@@ -717,20 +657,17 @@ internal unsafe partial class Module1
 
     internal static IAcadEntity* GetAcadEntity(ComWrappers.NativeCppRecord043* h)
     {
-        IAcadEntity* unnamed = *(IAcadEntity**)h;
-        return unnamed;
+        return *(IAcadEntity**)h;
     }
 
     internal static IAcadEntity** AsAcadEntityPointer(ComWrappers.NativeCppRecord043* h)
     {
-        IAcadEntity** unnamed = (IAcadEntity**)h;
-        return unnamed;
+        return (IAcadEntity**)h;
     }
 
     internal static ComWrappers.ahb* GetAcadEntityObject(ComWrappers.NativeCppRecord043* h)
     {
-        ComWrappers.ahb* unnamed = *(ComWrappers.ahb**)h;
-        return unnamed;
+        return *(ComWrappers.ahb**)h;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -746,28 +683,24 @@ internal unsafe partial class Module1
             unnamed = false;
         }
 
-        bool unnamed_0 = unnamed;
-        return unnamed_0;
+        return unnamed;
     }
 
     internal static std.aes* GetTreeBegin(std.ahd* _This, std.aes* _Pdest)
     {
         AttachTreeNode(_Pdest, GetTreeRootPointer(_This)[0], (std.aht*)_This);
-        std.aes* unnamed = _Pdest;
-        return unnamed;
+        return _Pdest;
     }
 
     internal static std.aes* GetTreeHead(std.ahd* _This, std.aes* _Pdest)
     {
         AttachTreeNode(_Pdest, *(std.ahr**)_This, (std.aht*)_This);
-        std.aes* unnamed = _Pdest;
-        return unnamed;
+        return _Pdest;
     }
 
     internal static CC3dPoint* GetPointValue(std.aes* _This)
     {
-        CC3dPoint* unnamed = TreeNodeValue(*(std.ahr**)_This);
-        return unnamed;
+        return TreeNodeValue(*(std.ahr**)_This);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -783,8 +716,7 @@ internal unsafe partial class Module1
             unnamed = true;
         }
 
-        bool unnamed_0 = unnamed;
-        return unnamed_0;
+        return unnamed;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -800,8 +732,7 @@ internal unsafe partial class Module1
             unnamed = false;
         }
 
-        bool unnamed_0 = unnamed;
-        return unnamed_0;
+        return unnamed;
     }
 
     internal static ComWrappers.NativeCppRecord025* ResetSurfaceBreaklinesHandle(ComWrappers.NativeCppRecord025* h)
@@ -812,14 +743,12 @@ internal unsafe partial class Module1
 
     internal static IAeccSurfaceBreaklines** AsSurfaceBreaklinesPointer(ComWrappers.NativeCppRecord103* h)
     {
-        IAeccSurfaceBreaklines** unnamed = (IAeccSurfaceBreaklines**)h;
-        return unnamed;
+        return (IAeccSurfaceBreaklines**)h;
     }
 
     internal static ComWrappers.ahf* GetSurfaceBreaklinesObject(ComWrappers.NativeCppRecord103* h)
     {
-        ComWrappers.ahf* unnamed = *(ComWrappers.ahf**)h;
-        return unnamed;
+        return *(ComWrappers.ahf**)h;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -835,8 +764,7 @@ internal unsafe partial class Module1
             unnamed = false;
         }
 
-        bool unnamed_0 = unnamed;
-        return unnamed_0;
+        return unnamed;
     }
 
     internal static ComWrappers.NativeCppRecord024* ResetSurfaceBreaklineHandle(ComWrappers.NativeCppRecord024* h)
@@ -847,20 +775,17 @@ internal unsafe partial class Module1
 
     internal static IAeccSurfaceBreakline* GetSurfaceBreakline(ComWrappers.NativeCppRecord102* h)
     {
-        IAeccSurfaceBreakline* unnamed = *(IAeccSurfaceBreakline**)h;
-        return unnamed;
+        return *(IAeccSurfaceBreakline**)h;
     }
 
     internal static IAeccSurfaceBreakline** AsSurfaceBreaklinePointer(ComWrappers.NativeCppRecord102* h)
     {
-        IAeccSurfaceBreakline** unnamed = (IAeccSurfaceBreakline**)h;
-        return unnamed;
+        return (IAeccSurfaceBreakline**)h;
     }
 
     internal static ComWrappers.ahh* GetSurfaceBreaklineObject(ComWrappers.NativeCppRecord102* h)
     {
-        ComWrappers.ahh* unnamed = *(ComWrappers.ahh**)h;
-        return unnamed;
+        return *(ComWrappers.ahh**)h;
     }
 
     internal static void ClearTreeNodes(std.ahi* h) => ClearTreeBase((std.ahj*)h);
@@ -875,8 +800,7 @@ internal unsafe partial class Module1
 
     internal static char* AllocateStringBuffer(std.la* h, ulong _Count)
     {
-        char* unnamed = (char*)AllocateBytes(_Count * 2ul, (sbyte*)0);
-        return unnamed;
+        return (char*)AllocateBytes(_Count * 2ul, (sbyte*)0);
     }
 
     internal static std.lb* ResetStringAllocator(std.lb* h, std.la* A_0)
@@ -887,8 +811,7 @@ internal unsafe partial class Module1
 
     internal static std.lc* CopyAllocatorHandle(std.lb* h, std.lc* s)
     {
-        std.lc* unnamed = ClearStringBuffer(s);
-        return unnamed;
+        return ClearStringBuffer(s);
     }
 
     internal static int CreateSafeArray(ComWrappers.NativeCppRecord122* h, tagSAFEARRAYBOUND* pBound, uint uDims)
@@ -918,8 +841,7 @@ internal unsafe partial class Module1
             unnamed = hr;
         }
 
-        int unnamed_0 = unnamed;
-        return unnamed_0;
+        return unnamed;
     }
 
     internal static int DestroySafeArrayHandle(ComWrappers.NativeCppRecord122* h)
@@ -938,8 +860,7 @@ internal unsafe partial class Module1
             }
         }
 
-        int unnamed = hr;
-        return unnamed;
+        return hr;
     }
 
     internal static ComWrappers.NativeCppRecord082* NullPointsHandle(ComWrappers.NativeCppRecord082* h)
@@ -1041,26 +962,22 @@ internal unsafe partial class Module1
     internal static std.aes* FindTreeValue(std.ahd* h, std.aes* _Pdest, CC3dPoint* _Keyval)
     {
         AttachTreeNode(_Pdest, FindPointNode(h, _Keyval), (std.aht*)h);
-        std.aes* unnamed = _Pdest;
-        return unnamed;
+        return _Pdest;
     }
 
     internal static std.ahr** GetTreeRootPointer(std.ahd* h)
     {
-        std.ahr** unnamed = TreeNodeToPointer(*(std.ahr**)h);
-        return unnamed;
+        return TreeNodeToPointer(*(std.ahr**)h);
     }
 
     internal static CC3dPoint* GetTreeNodeValue(std.ahd* h, std.ahr* _Pnode)
     {
-        CC3dPoint* unnamed = GetTreeValueCopy(h, TreeNodeValue(_Pnode));
-        return unnamed;
+        return GetTreeValueCopy(h, TreeNodeValue(_Pnode));
     }
 
     internal static CPointLessThanByXYHelper* ReturnComparer(std.ahi* h, CPointLessThanByXYHelper* _Right)
     {
-        CPointLessThanByXYHelper* unnamed = _Right;
-        return unnamed;
+        return _Right;
     }
 
     internal static std.ahq* ReturnAllocatorRef(std.ahq* h) => h;
@@ -1076,8 +993,7 @@ internal unsafe partial class Module1
     internal static std.aes* NormalizeTreeIterator(std.aes* h)
     {
         NormalizeTreeNode((std.ahu*)h);
-        std.aes* unnamed = h;
-        return unnamed;
+        return h;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -1093,14 +1009,12 @@ internal unsafe partial class Module1
             unnamed = false;
         }
 
-        bool unnamed_0 = unnamed;
-        return unnamed_0;
+        return unnamed;
     }
 
     internal static std.ahr* GetTreeNodeHandle(std.ahu* h)
     {
-        std.ahr* unnamed = *(std.ahr**)h;
-        return unnamed;
+        return *(std.ahr**)h;
     }
 
     internal static ComWrappers.NativeCppRecord103* NullBreaklinesHandle(ComWrappers.NativeCppRecord103* h)
@@ -1132,32 +1046,27 @@ internal unsafe partial class Module1
     internal static std.la* CopyStringAllocator(std.la* h, std.la* _Al)
     {
         CopyAllocatorTo(_Al, h);
-        std.la* unnamed = h;
-        return unnamed;
+        return h;
     }
 
     internal static int LockSafeArray(ComWrappers.NativeCppRecord122* h)
     {
-        int unnamed = SafeArrayLock(*(tagSAFEARRAY**)h);
-        return unnamed;
+        return SafeArrayLock(*(tagSAFEARRAY**)h);
     }
 
     internal static int UnlockSafeArray(ComWrappers.NativeCppRecord122* h)
     {
-        int unnamed = SafeArrayUnlock(*(tagSAFEARRAY**)h);
-        return unnamed;
+        return SafeArrayUnlock(*(tagSAFEARRAY**)h);
     }
 
     internal static ushort GetSafeArrayVariantType(ComWrappers.NativeCppRecord124* h)
     {
-        ushort unnamed = (ushort)VarEnum.VT_R8;
-        return unnamed;
+        return (ushort)VarEnum.VT_R8;
     }
 
     internal static CC3dPoint* GetTreeValueCopy(std.ahd* h, CC3dPoint* _Val)
     {
-        CC3dPoint* unnamed = PassThroughPoint(_Val);
-        return unnamed;
+        return PassThroughPoint(_Val);
     }
 
     internal static std.ahi* InitTreeHelper(std.ahi* this_, CPointLessThanByXYHelper* comparer, std.ahq* _Al)
@@ -1168,8 +1077,7 @@ internal unsafe partial class Module1
 
     internal static std.ahr** TreeNodeToPointer(std.ahr* _Pnode)
     {
-        std.ahr** unnamed = (std.ahr**)_Pnode;
-        return unnamed;
+        return (std.ahr**)_Pnode;
     }
 
     internal static std.ahu* SetTreeNodeAndList(std.ahu* this_, std.ahr* _Pnode, std.aht* _Plist)
@@ -1206,27 +1114,23 @@ internal unsafe partial class Module1
             }
         }
 
-        std.ahu* unnamed = this_;
-        return unnamed;
+        return this_;
     }
 
     internal static std.la* CopyAllocatorTo(std.la* h, std.la* _Right)
     {
         CopyAssignAllocator(_Right, h);
-        std.la* unnamed = _Right;
-        return unnamed;
+        return _Right;
     }
 
     internal static std.ahr** GetTreeNodeHandlePointer(std.ahd* h)
     {
-        std.ahr** unnamed = TreeNodeParent(*(std.ahr**)h);
-        return unnamed;
+        return TreeNodeParent(*(std.ahr**)h);
     }
 
     internal static CC3dPoint* PassThroughPoint(CC3dPoint* _Val)
     {
-        CC3dPoint* unnamed = _Val;
-        return unnamed;
+        return _Val;
     }
 
     internal static std.ahj* InitTreeNodeList(std.ahj* this_, std.ahq* _Al)
@@ -1238,8 +1142,7 @@ internal unsafe partial class Module1
     internal static std.aie* GetTreeNodeAllocator(std.ahs* h, std.aie* _Result)
     {
         InitNodeAllocator(_Result);
-        std.aie* unnamed = _Result;
-        return unnamed;
+        return _Result;
     }
 
     internal static void FreeTreeNodes(std.aie* h, std.ahr* _Ptr, ulong _Count) => DeallocateBytes(_Ptr, _Count * 64ul);
@@ -1251,25 +1154,21 @@ internal unsafe partial class Module1
             _Pnode = TreeNodeToPointer(_Pnode)[0];
         }
 
-        std.ahr* unnamed = _Pnode;
-        return unnamed;
+        return _Pnode;
     }
 
     internal static char* AllocateStringRange(std.lc* h, ulong _Count)
     {
-        char* unnamed = AllocateStringBuffer((std.la*)h, _Count);
-        return unnamed;
+        return AllocateStringBuffer((std.la*)h, _Count);
     }
 
     internal static ulong GetStringLength(std.lc* h)
     {
-        ulong unnamed = MaxWideStringSize((std.la*)h);
-        return unnamed;
+        return MaxWideStringSize((std.la*)h);
     }
 
     internal static std.ahr** GetTreeRootHandle(std.ahd* h)
     {
-        std.ahr** unnamed = TreeNodeRight(*(std.ahr**)h);
-        return unnamed;
+        return TreeNodeRight(*(std.ahr**)h);
     }
 }
