@@ -178,10 +178,7 @@ internal unsafe partial class Module1
 
 	internal static bool IsBstrNull(ATL.CComBSTR* h)
 	{
-		int result;
-		result = ((*(long*)h == 0L) ? 1 : 0);
-
-		return result != 0;
+		return *(long*)h == 0L;
 	}
 
 	internal static void FreeBstr(ATL.CComBSTR* h)
@@ -863,10 +860,7 @@ internal unsafe partial class Module1
 
 	internal static bool IsKwNull(NativeSlot085* h)
 	{
-		int result;
-		result = ((*(long*)h == 0L) ? 1 : 0);
-
-		return result != 0;
+		return *(long*)h == 0L;
 	}
 
 	internal static ATL.kx* GetKwTarget(NativeSlot085* h)
@@ -1106,10 +1100,7 @@ internal unsafe partial class Module1
 
 	internal static bool IsMuNull(NativeSlot096* h)
 	{
-		int result;
-		result = ((*(long*)h == 0L) ? 1 : 0);
-
-		return result != 0;
+		return *(long*)h == 0L;
 	}
 
 	internal static ATL.mv* GetMuTarget(NativeSlot096* h)
@@ -1172,10 +1163,7 @@ internal unsafe partial class Module1
 
 	internal static bool IsMyNull(NativeSlot058* h)
 	{
-		int result;
-		result = ((*(long*)h == 0L) ? 1 : 0);
-
-		return result != 0;
+		return *(long*)h == 0L;
 	}
 
 	internal static ATL.mz* GetMyTarget(NativeSlot058* h)

@@ -1389,9 +1389,8 @@ internal partial class Module1
     [System.Security.SecurityCritical]
     internal static unsafe int _initatexit_m()
     {
-        bool flag = true;
         int result = 0;
-        if (EnsureLockAndIncrement() == flag)
+        if (EnsureLockAndIncrement())
         {
             System.IntPtr p = System.Runtime.InteropServices.Marshal.AllocHGlobal(256);
             __onexitbegin_m = (delegate*<void>*)EncodePointer(p.ToPointer());
@@ -1406,9 +1405,8 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe int _initatexit_app_domain()
     {
-        bool flag = true;
         int result = 1;
-        if (EnsureLockAndIncrement() == flag)
+        if (EnsureLockAndIncrement())
         {
             System.IntPtr p = System.Runtime.InteropServices.Marshal.AllocHGlobal(256);
             __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(p.ToPointer());
