@@ -13,16 +13,16 @@ internal partial class Module1
 	/// a pointer would go stale. The same holds for every field below that carries the attribute.
 	/// </summary>
 	[FixedAddressValueType]
-	internal static b.Progress.State CurrentProgressState;
+	internal static CrtImplementationDetails.Progress.State CurrentProgressState;
 
 	[FixedAddressValueType]
 	internal static bool IsComplete;
 
 	[FixedAddressValueType]
-	internal static b.Progress.State PreviousProgressState;
+	internal static CrtImplementationDetails.Progress.State PreviousProgressState;
 
 	[FixedAddressValueType]
-	internal static b.Progress.State NextProgressState;
+	internal static CrtImplementationDetails.Progress.State NextProgressState;
 
 	[FixedAddressValueType]
 	internal static int ProgressCounter;
@@ -31,7 +31,7 @@ internal partial class Module1
 	internal static int ProgressLimit;
 
 	[FixedAddressValueType]
-	internal static b.Progress.State ProgressStateBackup;
+	internal static CrtImplementationDetails.Progress.State ProgressStateBackup;
 
 	[FixedAddressValueType]
 	internal static ulong __exit_list_size_app_domain;

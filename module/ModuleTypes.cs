@@ -1,7 +1,7 @@
 // The module's own native types: used behind pointers, each declared as an opaque block of its size.
 using System.Runtime.InteropServices;
 
-namespace b
+namespace CrtImplementationDetails
 {
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
 	internal struct Progress
