@@ -357,7 +357,7 @@ partial class Module1
 
     internal static unsafe void ReleaseTinSurfaceHandle(ComWrappers.TinSurfaceHandle* handle)
     {
-        ReleaseComPointerBase((ComWrappers.NativeCppRecord109*)handle);
+        ReleaseComPointerBase((ComWrappers.TinSurfaceHandleBase*)handle);
     }
 
     internal static unsafe void ReleaseDatabaseHandle(ComWrappers.DatabaseHandle* handle)
@@ -458,7 +458,7 @@ partial class Module1
 
     internal static unsafe void ReleaseAcadDatabaseHandle(ComWrappers.AcadDatabaseHandle* handle)
     {
-        ReleaseComPointerBase((ComWrappers.NativeCppRecord041*)handle);
+        ReleaseComPointerBase((ComWrappers.AcadDatabaseHandleBase*)handle);
     }
 
     internal static unsafe bool IsStringEqual(char* psz1, ComWrappers.StringRef* str2)
@@ -528,23 +528,23 @@ partial class Module1
 
     internal static unsafe ComWrappers.TinSurfaceHandle* ClearTinSurfaceHandle(ComWrappers.TinSurfaceHandle* handle)
     {
-        ResetTinSurfaceRef((ComWrappers.NativeCppRecord109*)handle);
+        ResetTinSurfaceRef((ComWrappers.TinSurfaceHandleBase*)handle);
         return handle;
     }
 
     internal static unsafe ComWrappers.TinSurfaceHandle* ClearTinSurfaceHandle(ComWrappers.TinSurfaceHandle* handle, IAeccTinSurface* lp)
     {
-        AssignUnknownPointer((ComWrappers.NativeCppRecord109*)handle, lp);
+        AssignUnknownPointer((ComWrappers.TinSurfaceHandleBase*)handle, lp);
         return handle;
     }
 
     internal static unsafe ComWrappers.TinSurfaceHandle* ClearTinSurfaceHandle(ComWrappers.TinSurfaceHandle* handle, ComWrappers.TinSurfaceHandle* lp)
     {
-        AssignUnknownPointer((ComWrappers.NativeCppRecord109*)handle, *(IAeccTinSurface**)lp);
+        AssignUnknownPointer((ComWrappers.TinSurfaceHandleBase*)handle, *(IAeccTinSurface**)lp);
         return handle;
     }
 
-    internal static unsafe IAeccTinSurface** GetTinSurfacePointerRef(ComWrappers.NativeCppRecord109* handle)
+    internal static unsafe IAeccTinSurface** GetTinSurfacePointerRef(ComWrappers.TinSurfaceHandleBase* handle)
     {
         IAeccTinSurface** result = (IAeccTinSurface**)handle;
         return result;
@@ -1022,17 +1022,17 @@ partial class Module1
 
     internal static unsafe ComWrappers.AcadDatabaseHandle* ResetAcadDatabaseHandle(ComWrappers.AcadDatabaseHandle* handle)
     {
-        ClearComPointer((ComWrappers.NativeCppRecord041*)handle);
+        ClearComPointer((ComWrappers.AcadDatabaseHandleBase*)handle);
         return handle;
     }
 
-    internal static unsafe IAcadDatabase** GetAcadDatabasePointerRef(ComWrappers.NativeCppRecord041* handle)
+    internal static unsafe IAcadDatabase** GetAcadDatabasePointerRef(ComWrappers.AcadDatabaseHandleBase* handle)
     {
         IAcadDatabase** result = (IAcadDatabase**)handle;
         return result;
     }
 
-    internal static unsafe ComWrappers.AcadDatabaseValue* GetAcadDatabaseHandle(ComWrappers.NativeCppRecord041* handle)
+    internal static unsafe ComWrappers.AcadDatabaseValue* GetAcadDatabaseHandle(ComWrappers.AcadDatabaseHandleBase* handle)
     {
         ComWrappers.AcadDatabaseValue* result = *(ComWrappers.AcadDatabaseValue**)handle;
         return result;
@@ -1073,7 +1073,7 @@ partial class Module1
         DestroyAllocatorBase((std.AllocatorBase*)container);
     }
 
-    internal static unsafe ComWrappers.NativeCppRecord109* ResetTinSurfaceRef(ComWrappers.NativeCppRecord109* handle)
+    internal static unsafe ComWrappers.TinSurfaceHandleBase* ResetTinSurfaceRef(ComWrappers.TinSurfaceHandleBase* handle)
     {
         *(long*)handle = 0;
         return handle;

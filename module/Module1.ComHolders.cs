@@ -950,12 +950,12 @@ internal partial class Module1
     /// <summary>
     /// The result of DestroySafeArray is discarded. If it fails, the holder keeps its pointer.
     /// </summary>
-    internal static unsafe void DiscardSafeArray(NativeCppRecord124* h)
+    internal static unsafe void DiscardSafeArray(DoubleSafeArray* h)
     {
         int s = DestroySafeArray(h);
     }
 
-    internal static unsafe tagSAFEARRAY* GetSafeArrayPointer(NativeCppRecord124* h)
+    internal static unsafe tagSAFEARRAY* GetSafeArrayPointer(DoubleSafeArray* h)
     {
         tagSAFEARRAY* s = (tagSAFEARRAY*)(*((long*)(h)));
         return s;
@@ -965,7 +965,7 @@ internal partial class Module1
     /// The element pointer is only usable while the array is locked, that is between
     /// CreateSafeArray and DestroySafeArray.
     /// </summary>
-    internal static unsafe double* GetSafeArrayDoubleAt(NativeCppRecord124* h, int nIndex)
+    internal static unsafe double* GetSafeArrayDoubleAt(DoubleSafeArray* h, int nIndex)
     {
         double* s = GetSafeArrayDouble(h, nIndex);
         return s;
@@ -1376,7 +1376,7 @@ internal partial class Module1
     /// already has an array, E_INVALIDARG for null bounds or zero dimensions, E_OUTOFMEMORY if
     /// creation fails, and otherwise the lock result.
     /// </summary>
-    internal static unsafe int CreateSafeArray(NativeCppRecord124* h, tagSAFEARRAYBOUND* pBound, uint uDims)
+    internal static unsafe int CreateSafeArray(DoubleSafeArray* h, tagSAFEARRAYBOUND* pBound, uint uDims)
     {
         int s, t;
         // An occupied holder is refused rather than overwritten, so a second create never leaks
@@ -1412,7 +1412,7 @@ internal partial class Module1
     /// Unlocks before destroying because SafeArrayDestroy fails on a locked array. An empty holder
     /// returns 0 and touches nothing.
     /// </summary>
-    internal static unsafe int DestroySafeArray(NativeCppRecord124* h)
+    internal static unsafe int DestroySafeArray(DoubleSafeArray* h)
     {
         int s = (int)0;
         if (*((long*)(h)) != 0L)
@@ -1517,7 +1517,7 @@ internal partial class Module1
         FreeStdBuffer((std.Allocator*)(h), _Ptr, _Count);
     }
 
-    internal static unsafe int LockSafeArray(NativeCppRecord124* h)
+    internal static unsafe int LockSafeArray(DoubleSafeArray* h)
     {
         // Locking keeps the data pointer fixed. Each lock needs a matching unlock before the array
         // can be destroyed.
@@ -1525,7 +1525,7 @@ internal partial class Module1
         return s;
     }
 
-    internal static unsafe int UnlockSafeArray(NativeCppRecord124* h)
+    internal static unsafe int UnlockSafeArray(DoubleSafeArray* h)
     {
         int s = SafeArrayUnlock((tagSAFEARRAY*)(*((long*)(h))));
         return s;

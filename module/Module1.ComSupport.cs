@@ -1036,7 +1036,7 @@ internal unsafe partial class Module1
 
 	internal static double* GetMaDoubleAt(SafeArrayHandle* h, int nIndex)
 	{
-		return GetSafeArrayDoubleAt((ComWrappers.NativeCppRecord124*)h, nIndex);
+		return GetSafeArrayDoubleAt((ComWrappers.DoubleSafeArray*)h, nIndex);
 	}
 
 	internal static tagSAFEARRAY* GetMaSafeArray(SafeArrayHandle* h)

@@ -252,11 +252,11 @@ internal unsafe partial class Module1
 
     internal static void ClearPropertyBoolean(ComWrappers.NativeCppRecord016* h) => ReleaseComPointerBase((ComWrappers.NativeCppRecord094*)h);
 
-    internal static void ClearSurfaceBoundaries(ComWrappers.NativeCppRecord022* h) => ReleaseComPointerBase((ComWrappers.NativeCppRecord100*)h);
+    internal static void ClearSurfaceBoundaries(ComWrappers.SurfaceBoundariesHandle* h) => ReleaseComPointerBase((ComWrappers.SurfaceBoundariesHandleBase*)h);
 
-    internal static void ClearSurfaceBoundary(ComWrappers.NativeCppRecord023* h) => ReleaseComPointerBase((ComWrappers.NativeCppRecord101*)h);
+    internal static void ClearSurfaceBoundary(ComWrappers.SurfaceBoundaryHandle* h) => ReleaseComPointerBase((ComWrappers.SurfaceBoundaryHandleBase*)h);
 
-    internal static void ClearAcadEntity(ComWrappers.afl* h) => ReleaseComPointerBase((ComWrappers.NativeCppRecord043*)h);
+    internal static void ClearAcadEntity(ComWrappers.AcadEntityHandle* h) => ReleaseComPointerBase((ComWrappers.AcadEntityHandleBase*)h);
 
     internal static void ClearTreeHandle(std.afm* h) => TidyTree((std.ahd*)h);
 
@@ -278,18 +278,18 @@ internal unsafe partial class Module1
 
     internal static void ResetStringBuffer(std.gn* h) => TidyWideString(h, true, 0u);
 
-    internal static IAeccTinSurface* GetTinSurface(ComWrappers.NativeCppRecord109* h)
+    internal static IAeccTinSurface* GetTinSurface(ComWrappers.TinSurfaceHandleBase* h)
     {
         return *(IAeccTinSurface**)h;
     }
 
-    internal static ComWrappers.afq* GetSurfaceHandle(ComWrappers.NativeCppRecord109* h)
+    internal static ComWrappers.afq* GetSurfaceHandle(ComWrappers.TinSurfaceHandleBase* h)
     {
         return *(ComWrappers.afq**)h;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsNullHandle(ComWrappers.NativeCppRecord109* h)
+    internal static bool IsNullHandle(ComWrappers.TinSurfaceHandleBase* h)
     {
         bool unnamed;
         if (*(void**)h == null)
@@ -356,7 +356,7 @@ internal unsafe partial class Module1
         return *(ComWrappers.agb**)h;
     }
 
-    internal static ComWrappers.NativeCppRecord124* InitSafeArrayFrom(ComWrappers.NativeCppRecord124* h, tagSAFEARRAY* psaSrc)
+    internal static ComWrappers.DoubleSafeArray* InitSafeArrayFrom(ComWrappers.DoubleSafeArray* h, tagSAFEARRAY* psaSrc)
     {
         *(void**)h = null;
         int hr = CopySafeArrayFrom((ATL.SafeArrayHandle*)h, psaSrc);
@@ -580,24 +580,24 @@ internal unsafe partial class Module1
         return *(ComWrappers.agv**)h;
     }
 
-    internal static ComWrappers.NativeCppRecord022* ResetSurfaceBoundariesHandle(ComWrappers.NativeCppRecord022* h)
+    internal static ComWrappers.SurfaceBoundariesHandle* ResetSurfaceBoundariesHandle(ComWrappers.SurfaceBoundariesHandle* h)
     {
-        NullSurfaceBoundariesHandle((ComWrappers.NativeCppRecord100*)h);
+        NullSurfaceBoundariesHandle((ComWrappers.SurfaceBoundariesHandleBase*)h);
         return h;
     }
 
-    internal static IAeccSurfaceBoundaries** AsSurfaceBoundariesPointer(ComWrappers.NativeCppRecord100* h)
+    internal static IAeccSurfaceBoundaries** AsSurfaceBoundariesPointer(ComWrappers.SurfaceBoundariesHandleBase* h)
     {
         return (IAeccSurfaceBoundaries**)h;
     }
 
-    internal static ComWrappers.agx* GetSurfaceBoundariesObject(ComWrappers.NativeCppRecord100* h)
+    internal static ComWrappers.agx* GetSurfaceBoundariesObject(ComWrappers.SurfaceBoundariesHandleBase* h)
     {
         return *(ComWrappers.agx**)h;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsNullSurfaceBoundaries(ComWrappers.NativeCppRecord100* h)
+    internal static bool IsNullSurfaceBoundaries(ComWrappers.SurfaceBoundariesHandleBase* h)
     {
         bool unnamed;
         if (*(void**)h == null)
@@ -612,29 +612,29 @@ internal unsafe partial class Module1
         return unnamed;
     }
 
-    internal static ComWrappers.NativeCppRecord023* ResetSurfaceBoundaryHandle(ComWrappers.NativeCppRecord023* h)
+    internal static ComWrappers.SurfaceBoundaryHandle* ResetSurfaceBoundaryHandle(ComWrappers.SurfaceBoundaryHandle* h)
     {
-        NullSurfaceBoundaryHandle((ComWrappers.NativeCppRecord101*)h);
+        NullSurfaceBoundaryHandle((ComWrappers.SurfaceBoundaryHandleBase*)h);
         return h;
     }
 
-    internal static IAeccSurfaceBoundary* GetSurfaceBoundary(ComWrappers.NativeCppRecord101* h)
+    internal static IAeccSurfaceBoundary* GetSurfaceBoundary(ComWrappers.SurfaceBoundaryHandleBase* h)
     {
         return *(IAeccSurfaceBoundary**)h;
     }
 
-    internal static IAeccSurfaceBoundary** AsSurfaceBoundaryPointer(ComWrappers.NativeCppRecord101* h)
+    internal static IAeccSurfaceBoundary** AsSurfaceBoundaryPointer(ComWrappers.SurfaceBoundaryHandleBase* h)
     {
         return (IAeccSurfaceBoundary**)h;
     }
 
-    internal static ComWrappers.agz* GetSurfaceBoundaryObject(ComWrappers.NativeCppRecord101* h)
+    internal static ComWrappers.agz* GetSurfaceBoundaryObject(ComWrappers.SurfaceBoundaryHandleBase* h)
     {
         return *(ComWrappers.agz**)h;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsNullSurfaceBoundary(ComWrappers.NativeCppRecord101* h)
+    internal static bool IsNullSurfaceBoundary(ComWrappers.SurfaceBoundaryHandleBase* h)
     {
         bool unnamed;
         if (*(void**)h == null)
@@ -649,29 +649,29 @@ internal unsafe partial class Module1
         return unnamed;
     }
 
-    internal static ComWrappers.afl* ResetAcadEntityHandle(ComWrappers.afl* h)
+    internal static ComWrappers.AcadEntityHandle* ResetAcadEntityHandle(ComWrappers.AcadEntityHandle* h)
     {
-        NullAcadEntityHandle((ComWrappers.NativeCppRecord043*)h);
+        NullAcadEntityHandle((ComWrappers.AcadEntityHandleBase*)h);
         return h;
     }
 
-    internal static IAcadEntity* GetAcadEntity(ComWrappers.NativeCppRecord043* h)
+    internal static IAcadEntity* GetAcadEntity(ComWrappers.AcadEntityHandleBase* h)
     {
         return *(IAcadEntity**)h;
     }
 
-    internal static IAcadEntity** AsAcadEntityPointer(ComWrappers.NativeCppRecord043* h)
+    internal static IAcadEntity** AsAcadEntityPointer(ComWrappers.AcadEntityHandleBase* h)
     {
         return (IAcadEntity**)h;
     }
 
-    internal static ComWrappers.ahb* GetAcadEntityObject(ComWrappers.NativeCppRecord043* h)
+    internal static ComWrappers.ahb* GetAcadEntityObject(ComWrappers.AcadEntityHandleBase* h)
     {
         return *(ComWrappers.ahb**)h;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsNullAcadEntity(ComWrappers.NativeCppRecord043* h)
+    internal static bool IsNullAcadEntity(ComWrappers.AcadEntityHandleBase* h)
     {
         bool unnamed;
         if (*(void**)h == null)
@@ -935,19 +935,19 @@ internal unsafe partial class Module1
         return h;
     }
 
-    internal static ComWrappers.NativeCppRecord100* NullSurfaceBoundariesHandle(ComWrappers.NativeCppRecord100* h)
+    internal static ComWrappers.SurfaceBoundariesHandleBase* NullSurfaceBoundariesHandle(ComWrappers.SurfaceBoundariesHandleBase* h)
     {
         *(void**)h = null;
         return h;
     }
 
-    internal static ComWrappers.NativeCppRecord101* NullSurfaceBoundaryHandle(ComWrappers.NativeCppRecord101* h)
+    internal static ComWrappers.SurfaceBoundaryHandleBase* NullSurfaceBoundaryHandle(ComWrappers.SurfaceBoundaryHandleBase* h)
     {
         *(void**)h = null;
         return h;
     }
 
-    internal static ComWrappers.NativeCppRecord043* NullAcadEntityHandle(ComWrappers.NativeCppRecord043* h)
+    internal static ComWrappers.AcadEntityHandleBase* NullAcadEntityHandle(ComWrappers.AcadEntityHandleBase* h)
     {
         *(void**)h = null;
         return h;
@@ -1059,7 +1059,7 @@ internal unsafe partial class Module1
         return SafeArrayUnlock(*(tagSAFEARRAY**)h);
     }
 
-    internal static ushort GetSafeArrayVariantType(ComWrappers.NativeCppRecord124* h)
+    internal static ushort GetSafeArrayVariantType(ComWrappers.DoubleSafeArray* h)
     {
         return (ushort)VarEnum.VT_R8;
     }

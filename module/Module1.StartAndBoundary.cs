@@ -65,13 +65,13 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool AddSurfaceBoundary(CCivil3dSurface* __that, CC3dCurve* aBoundary, int num, [MarshalAs(UnmanagedType.U1)] bool bNamed, char* strName, [MarshalAs(UnmanagedType.U1)] bool bDefault)
 	{
-		IAeccTinSurface* surface = GetTinSurface((ComWrappers.NativeCppRecord109*)((byte*)__that + 8));
+		IAeccTinSurface* surface = GetTinSurface((ComWrappers.TinSurfaceHandleBase*)((byte*)__that + 8));
 		if (surface == null || aBoundary == null || num <= 0)
 		{
 			return false;
 		}
 
-		ComWrappers.NativeCppRecord124 points = default;
+		ComWrappers.DoubleSafeArray points = default;
 		tagSAFEARRAYBOUND bound;
 		*(uint*)&bound = (uint)(3 * (num + 1));
 		*((int*)&bound + 1) = 0;
@@ -90,25 +90,25 @@ internal unsafe partial class Module1
 		*(tagSAFEARRAY**)((byte*)&vertices + 8) = GetSafeArrayPointer(&points);
 		CComBSTR name;
 		InitBstrFromChars(&name, bDefault ? BOUNDARY_NAME : strName);
-		ComWrappers.NativeCppRecord022 boundaries;
+		ComWrappers.SurfaceBoundariesHandle boundaries;
 		ResetSurfaceBoundariesHandle(&boundaries);
 		ComWrappers.AcadDatabaseHandle database;
 		ResetAcadDatabaseHandle(&database);
 		DispatchHandle modelSpace;
 		InitDispatchHandle(&modelSpace, 0);
-		ComWrappers.afl entity;
+		ComWrappers.AcadEntityHandle entity;
 		ResetAcadEntityHandle(&entity);
-		ComWrappers.NativeCppRecord023 boundary;
+		ComWrappers.SurfaceBoundaryHandle boundary;
 		ResetSurfaceBoundaryHandle(&boundary);
 
 		if (hr >= 0)
 		{
-			hr = ((delegate* unmanaged[Stdcall]<void*, IAeccSurfaceBoundaries**, int>)VTableSlot(surface, 8))(surface, AsSurfaceBoundariesPointer((ComWrappers.NativeCppRecord100*)&boundaries));
+			hr = ((delegate* unmanaged[Stdcall]<void*, IAeccSurfaceBoundaries**, int>)VTableSlot(surface, 8))(surface, AsSurfaceBoundariesPointer((ComWrappers.SurfaceBoundariesHandleBase*)&boundaries));
 		}
 
 		if (hr >= 0)
 		{
-			hr = ((delegate* unmanaged[Stdcall]<void*, IAcadDatabase**, int>)VTableSlot(surface, 7))(surface, GetAcadDatabasePointerRef((ComWrappers.NativeCppRecord041*)&database));
+			hr = ((delegate* unmanaged[Stdcall]<void*, IAcadDatabase**, int>)VTableSlot(surface, 7))(surface, GetAcadDatabasePointerRef((ComWrappers.AcadDatabaseHandleBase*)&database));
 		}
 
 		if (hr >= 0)
@@ -120,13 +120,13 @@ internal unsafe partial class Module1
 		if (hr >= 0)
 		{
 			void* ms = *(void**)&modelSpace;
-			hr = ((delegate* unmanaged[Stdcall]<void*, tagVARIANT*, IAcadEntity**, int>)VTableSlot(ms, 7))(ms, &vertices, AsAcadEntityPointer((ComWrappers.NativeCppRecord043*)&entity));
+			hr = ((delegate* unmanaged[Stdcall]<void*, tagVARIANT*, IAcadEntity**, int>)VTableSlot(ms, 7))(ms, &vertices, AsAcadEntityPointer((ComWrappers.AcadEntityHandleBase*)&entity));
 		}
 
 		if (hr >= 0)
 		{
 			void* all = *(void**)&boundaries;
-			hr = ((delegate* unmanaged[Stdcall]<void*, IAcadEntity*, char*, int, short, double, IAeccSurfaceBoundary**, int>)VTableSlot(all, 7))(all, GetAcadEntity((ComWrappers.NativeCppRecord043*)&entity), GetBstrValue(&name), 1, 0, 0.0, AsSurfaceBoundaryPointer((ComWrappers.NativeCppRecord101*)&boundary));
+			hr = ((delegate* unmanaged[Stdcall]<void*, IAcadEntity*, char*, int, short, double, IAeccSurfaceBoundary**, int>)VTableSlot(all, 7))(all, GetAcadEntity((ComWrappers.AcadEntityHandleBase*)&entity), GetBstrValue(&name), 1, 0, 0.0, AsSurfaceBoundaryPointer((ComWrappers.SurfaceBoundaryHandleBase*)&boundary));
 		}
 
 		ClearSurfaceBoundary(&boundary);

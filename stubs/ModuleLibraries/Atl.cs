@@ -140,7 +140,7 @@ internal unsafe partial class Module1
 		return *(byte**)((byte*)psa + 16) + (long)(nIndex - lowerBound) * size;
 	}
 
-	internal static double* GetSafeArrayDouble(ComWrappers.NativeCppRecord124* h, int nIndex) => (double*)GetSafeArrayItem(h, nIndex, 8);
+	internal static double* GetSafeArrayDouble(ComWrappers.DoubleSafeArray* h, int nIndex) => (double*)GetSafeArrayItem(h, nIndex, 8);
 
 	internal static ATL.NativeSlot047* GetSafeArrayPointerItem(ATL.mq* h, int nIndex) => (ATL.NativeSlot047*)GetSafeArrayItem(h, nIndex, 8);
 

@@ -208,7 +208,7 @@ namespace ComWrappers
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct aff { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct afg { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct afh { }
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct afl { }
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct AcadEntityHandle { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct afq { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct afz { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct agb { }
@@ -251,8 +251,8 @@ namespace ComWrappers
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord019 { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord020 { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord021 { }
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord022 { }
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord023 { }
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct SurfaceBoundariesHandle { }
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct SurfaceBoundaryHandle { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord024 { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord025 { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord026 { }
@@ -261,9 +261,9 @@ namespace ComWrappers
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord029 { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord030 { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord034 { }
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord041 { }
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct AcadDatabaseHandleBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord042 { }
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord043 { }
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct AcadEntityHandleBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord045 { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord051 { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord052 { }
@@ -294,8 +294,8 @@ namespace ComWrappers
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord097 { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord098 { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord099 { }
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord100 { }
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord101 { }
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct SurfaceBoundariesHandleBase { }
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct SurfaceBoundaryHandleBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord102 { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord103 { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord104 { }
@@ -303,10 +303,10 @@ namespace ComWrappers
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord106 { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord107 { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord108 { }
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord109 { }
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct TinSurfaceHandleBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord113 { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord122 { }
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord124 { }
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct DoubleSafeArray { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeCppRecord126 { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NodeHandle { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ObjectHandle { }
